@@ -1,0 +1,9 @@
+namespace Model.Themes
+{
+    public enum ThemeCategory
+    {
+        Custom,
+        Stock,
+        CurrentTimeline,
+    }
+}

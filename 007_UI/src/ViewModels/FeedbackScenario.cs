@@ -1,0 +1,11 @@
+namespace UI.ViewModels
+{
+    /// <summary>
+    /// Reason a feedback screen is shown.
+    /// </summary>
+    public enum FeedbackScenario
+    {
+        UserCancellation,
+        UACDecline
+    }
+}

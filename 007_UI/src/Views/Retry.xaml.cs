@@ -1,0 +1,17 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace UI.Views
+{
+    /// <summary>
+    /// Interaction logic for Retry.xaml
+    /// </summary>
+    public partial class Retry : UserControl
+    {
+        public Retry()
+        {
+            // Loads the matching XAML; the control declares no content of its own.
+            this.InitializeComponent();
+        }
+    }
+}

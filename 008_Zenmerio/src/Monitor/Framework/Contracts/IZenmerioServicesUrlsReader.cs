@@ -1,0 +1,7 @@
+namespace Monitor.Framework.Contracts
+{
+	public interface IZenmerioServicesUrlsReader
+	{
+		ZenmerioServicesUrlsDto Read();
+	}
+}

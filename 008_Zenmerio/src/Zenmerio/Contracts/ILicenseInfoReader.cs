@@ -1,0 +1,9 @@
+using Optional;
+
+namespace Zenmerio.Contracts
+{
+	public interface ILicenseInfoReader
+	{
+		Option<LicenseInfoDto> Read();
+	}
+}

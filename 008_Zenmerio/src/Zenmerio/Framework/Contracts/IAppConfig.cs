@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Zenmerio.Framework.Contracts
+{
+	public interface IAppConfig
+	{
+		IReadOnlyDictionary<string, string> Files { get; }
+	}
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Foundation.Contracts.AutoAcceptChanges
+{
+    public interface IAutoAcceptChangesDataReader
+    {
+        Dictionary<string, object> Read();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Foundation.Contracts.AutoAcceptChanges
+{
+    public interface IAutoAcceptChangesSettings
+    {
+        AutoAcceptChangesDto Get();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Foundation.Contracts.CustomDefaultTheme
+{
+    public interface ICustomDefaultThemeDataReader
+    {
+        CustomDefaultThemeDto Read();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Foundation.Contracts.CustomDefaultTheme
+{
+    public interface ICustomDefaultThemeDataWriter
+    {
+        bool Write(CustomDefaultThemeDto data);
+    }
+}

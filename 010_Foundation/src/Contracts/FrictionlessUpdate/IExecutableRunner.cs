@@ -1,0 +1,7 @@
+namespace Foundation.Contracts.FrictionlessUpdate
+{
+    public interface IExecutableRunner
+    {
+        void RunExecutable(string exePath);
+    }
+}

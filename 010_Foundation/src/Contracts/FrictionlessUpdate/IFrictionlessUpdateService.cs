@@ -1,0 +1,10 @@
+using System.Threading.Tasks;
+
+namespace Foundation.Contracts.FrictionlessUpdate
+{
+    public interface IFrictionlessUpdateService
+    {
+        Task DownloadAndRunAsync(string path);
+        void Cancel();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Foundation.Contracts.FrictionlessUpdate
+{
+    public interface IPathSelectorService
+    {
+        string SelectFilePath();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Foundation.Contracts
+{
+    public interface ICongratulationsScreenHandler
+    {
+        void Execute();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Foundation.Contracts
+{
+    public interface IMessageBusSubscriber
+    {
+        void Notify<TMessage>(TMessage message);
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Foundation.Contracts
+{
+    public interface IOnboardingDataReader
+    {
+        Dictionary<string, object> Read();
+    }
+}

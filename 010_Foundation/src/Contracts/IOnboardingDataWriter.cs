@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Foundation.Contracts
+{
+    public interface IOnboardingDataWriter
+    {
+        void Write(Dictionary<string, object> data);
+    }
+}

@@ -1,0 +1,9 @@
+using System.Windows;
+
+namespace Foundation.Contracts
+{
+    public interface IShowChildDialogService
+    {
+        bool? ShowDialog(Window dlg);
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Foundation.Contracts
+{
+    public interface IWizardUserSizeWriter
+    {
+        void Write(PersistedWizardSize wizard, Dictionary<string, object> settings);
+    }
+}

@@ -1,0 +1,6 @@
+namespace Foundation.Contracts.Session;
+
+public interface ISessionAdapter
+{
+    object this[string key] { get; set; }
+}

@@ -1,0 +1,6 @@
+namespace Foundation.Contracts.Share;
+
+public interface IThemeShare
+{
+    void ShareViaEmail(string fileFullPath);
+}

@@ -1,0 +1,6 @@
+namespace Foundation.Contracts.TelemetryV3.Amplitude;
+
+public interface IAmplitudeTelemetryFactory
+{
+    IAmplitudeTelemetry Create();
+}

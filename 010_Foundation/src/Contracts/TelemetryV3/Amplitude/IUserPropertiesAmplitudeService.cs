@@ -1,0 +1,5 @@
+namespace Foundation.Contracts.TelemetryV3.Amplitude;
+public interface IUserPropertiesAmplitudeService
+{
+    void RefreshUserLicenseProperties();
+}

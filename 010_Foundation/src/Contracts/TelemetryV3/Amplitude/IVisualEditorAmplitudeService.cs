@@ -1,0 +1,7 @@
+namespace Foundation.Contracts.TelemetryV3.Amplitude;
+
+public interface IVisualEditorAmplitudeService
+{
+    void IncreaseVisualEditCount();
+    void TrackTimelineEditedEvent();
+}

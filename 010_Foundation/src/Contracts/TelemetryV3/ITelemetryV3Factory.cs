@@ -1,0 +1,6 @@
+namespace Foundation.Contracts.TelemetryV3;
+
+public interface ITelemetryV3Factory
+{
+    ITelemetryV3 Create();
+}

@@ -1,0 +1,8 @@
+namespace Foundation.Contracts.Webinars
+{
+    public class WebinarsUserSettingsDto
+    {
+        public bool WebinarsButtonClicked { get; set; }
+        public bool WebinarsDoNotShowClicked { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Foundation.Contracts.WizardWorkflow;
+
+public interface INavigationAwareWorkflow
+{
+    public void HandlePostNavigate();
+    public void HandleBeforeNavigate();
+}

@@ -1,0 +1,6 @@
+namespace Foundation.Contracts.WizardWorkflow;
+
+public interface IWizardClosedAwareWorkflow
+{
+    public void HandleWizardClosed();
+}

@@ -1,0 +1,7 @@
+namespace Foundation.Contracts.Zenmerio
+{
+    public interface IShutdownZenmerioMonitor
+    {
+        void Shutdown();
+    }
+}

@@ -1,0 +1,6 @@
+namespace Foundation.FirstRunExperience;
+
+public interface IFirstRunExperience
+{
+    public void ShowFirstRunExperienceOnBoarding();
+}

@@ -1,0 +1,6 @@
+namespace Foundation.FirstRunExperience
+{
+    public class ShowFirstRunExperienceMessage
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Foundation.FrictionlessUpdate;
+
+public enum DownloadFailureReason
+{
+    None,
+    NoInternet,
+    NetworkError,
+    Other
+}

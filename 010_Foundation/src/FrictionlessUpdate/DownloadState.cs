@@ -1,0 +1,10 @@
+namespace Foundation.FrictionlessUpdate;
+
+public enum DownloadState
+{
+    Idle,
+    Downloading,
+    Completed,
+    Failed,
+    Cancelled
+}

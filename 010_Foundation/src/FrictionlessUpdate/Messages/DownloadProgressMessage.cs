@@ -1,0 +1,7 @@
+namespace Foundation.FrictionlessUpdate.Messages
+{
+    public class DownloadProgressMessage
+    {
+        public int ProgressPercentage { get; set; }
+    }
+}

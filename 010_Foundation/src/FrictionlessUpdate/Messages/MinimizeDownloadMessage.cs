@@ -1,0 +1,6 @@
+namespace Foundation.FrictionlessUpdate.Messages
+{
+    public class MinimizeDownloadMessage
+    {
+    }
+}

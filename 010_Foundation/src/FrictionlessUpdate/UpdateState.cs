@@ -1,0 +1,8 @@
+namespace Foundation.FrictionlessUpdate;
+
+public enum UpdateState
+{
+    NoInfo,
+    UpdateAvailable,
+    UpToDate
+}

@@ -1,0 +1,9 @@
+using Foundation.LicenseSystem.LicenseInfo;
+
+namespace Foundation.LicenseSystem.Contracts
+{
+    public interface ILicenseInfoProvider
+    {
+        LicenseInfo.LicenseInfo GetLicenseInfo();
+    }
+}

@@ -1,0 +1,8 @@
+namespace Foundation.LicenseSystem.Contracts;
+
+public enum LicensingVersion
+{
+    Anonymous,
+    LegacyLicense,
+    AblLicense
+}

@@ -1,0 +1,8 @@
+namespace Foundation.LicenseSystem.Legacy;
+
+public enum CustomerType
+{
+    None,
+    Customer,
+    Reseller,
+}

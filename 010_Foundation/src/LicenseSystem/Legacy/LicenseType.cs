@@ -1,0 +1,9 @@
+namespace Foundation.LicenseSystem.Legacy;
+
+public enum LicenseType
+{
+    None,
+    Private,
+    Business,
+    Multipack,
+}

@@ -1,0 +1,7 @@
+namespace Foundation.Licensing.WebLogin;
+
+public interface IAblAccountDev
+{
+    string Email { get; set; }
+    string ObjectId { get; set; }
+}

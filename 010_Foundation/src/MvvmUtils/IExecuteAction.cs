@@ -1,0 +1,13 @@
+using System.Security.Cryptography.X509Certificates;
+
+namespace Foundation.MvvmUtils;
+
+internal interface IExecuteActionWithParameter
+{
+    void ExecuteAction(object parameter);
+}
+
+internal interface IExecuteAction
+{
+    void ExecuteAction();
+}

@@ -1,0 +1,7 @@
+namespace Foundation.Notifications
+{
+    public class CloseBookDemoPopNotification
+    {
+
+    }
+}

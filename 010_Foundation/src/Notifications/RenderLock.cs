@@ -1,0 +1,12 @@
+namespace Foundation.Notifications
+{
+    public class RenderStarted
+    {
+        
+    }
+
+    public class RenderEnded
+    {
+         
+    }
+}

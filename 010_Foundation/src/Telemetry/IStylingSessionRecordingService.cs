@@ -1,0 +1,7 @@
+namespace Foundation.Telemetry;
+
+public interface IStylingSessionRecordingService
+{
+    string ElementType { get; }
+    string Category { get; }
+}

@@ -1,0 +1,7 @@
+namespace Monitor.Framework.Contracts
+{
+    internal class NotificationPolicyDto
+    {
+        public uint NotificationDisplayTimeWindowLength { get; set; }
+    }
+}

@@ -1,0 +1,52 @@
+using System;
+
+namespace LORBEREL.Common
+{
+	public class DateTimeScale : IScale<DateTime>
+	{
+		private readonly DateTimeRange _range;
+		private readonly ScaleInterval _intervalType;
+
+		public ScaleInterval IntervalType { get { return _intervalType; }}
+
+		public DateTimeScale(DateTimeRange range, ScaleInterval intervalType)
+		{
+			_range = range;
+			_intervalType = intervalType;
+		}
+
+		public IRange<DateTime> Range { get { return _range; } }
+
+		public DateTime GetPreviousStart(IRange<DateTime> segmentRange)
+		{
+			var start = segmentRange.Start;
+			if (start == Range.Start)
+			{
+				return start;
+			}
+
+			switch (_intervalType)
+			{
+				case ScaleInterval.Days:
+					return start.AddDays(-1);
+				case ScaleInterval.Weeks:
+				case ScaleInterval.IsoWeeks:
+					return start.AddDays(-7);              
+				case ScaleInterval.Months:
+					return start.AddMonths(-1);
+				case ScaleInterval.Quarters:
+					return start.AddMonths(-3);            
+				case ScaleInterval.Years:
+					return start.AddYears(-1);
+				case ScaleInterval.Hours:
+					return start.AddMinutes(-1);
+				case ScaleInterval.Minutes:
+					return start.AddSeconds(-1);
+				default:
+					throw new ArgumentOutOfRangeException("segmentRange");
+			}
+		}
+
+		public int SegmentCount { get; private set; }
+	}
+}

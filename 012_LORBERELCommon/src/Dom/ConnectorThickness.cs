@@ -1,0 +1,15 @@
+using LORBEREL.Common.Dom;
+
+namespace LORBEREL.Common.Dom
+{
+	public enum ConnectorThickness
+	{
+		Invisible,
+
+		Thin,
+
+		Thick,
+
+		CommandCheck
+	}
+}

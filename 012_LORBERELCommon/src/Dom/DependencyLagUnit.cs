@@ -1,0 +1,13 @@
+namespace LORBEREL.Common.Dom
+{
+  public enum DependencyLagUnit
+  {
+    Undefined = 0,
+    Minutes,
+    Hours,
+    Days,
+    Weeks,
+    Months,
+    Percent
+  }
+}

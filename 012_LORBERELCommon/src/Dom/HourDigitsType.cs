@@ -1,0 +1,11 @@
+using LORBEREL.Common.Dom;
+
+namespace LORBEREL.Common.Dom
+{
+  public enum HourDigitsType
+  {
+    None,
+    H,
+    Hh
+  }
+}

@@ -1,0 +1,7 @@
+namespace LORBEREL.Common.Dom
+{
+  public interface ICustomizableDate : ICustomizableTimelineElement
+  {
+    Styles.TextStyle Style { get; }
+  }
+}

@@ -1,0 +1,7 @@
+namespace LORBEREL.Common.Dom
+{
+  public interface ICustomizableDuration : ICustomizableTimelineElement
+  {
+    Styles.TextStyle DurationStyle { get; }
+  }
+}

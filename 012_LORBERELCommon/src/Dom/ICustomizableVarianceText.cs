@@ -1,0 +1,7 @@
+namespace LORBEREL.Common.Dom
+{
+  public interface ICustomizableVarianceText : ICustomizableTimelineElement
+  {
+    Styles.TextStyle Style { get; }
+  }
+}

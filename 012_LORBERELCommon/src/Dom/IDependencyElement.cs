@@ -1,0 +1,10 @@
+using LORBEREL.Common;
+using LORBEREL.Common.Dom;
+
+namespace LORBEREL.Common.Dom
+{
+  public interface IDependencyElement
+  {
+    System.Guid Id { get; }
+  }
+}

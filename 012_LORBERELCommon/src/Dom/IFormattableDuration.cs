@@ -1,0 +1,7 @@
+namespace LORBEREL.Common.Dom
+{
+  public interface IFormattableDuration : ICustomizableTimelineElement
+  {
+    TaskDurationFormat Format { get; }
+  }
+}

@@ -1,0 +1,7 @@
+namespace LORBEREL.Common.Dom
+{
+  public interface IHidableDate : ICustomizableTimelineElement
+  {
+    bool IsVisible { get; set; }
+  }
+}

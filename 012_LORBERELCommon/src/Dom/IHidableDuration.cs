@@ -1,0 +1,7 @@
+namespace LORBEREL.Common.Dom
+{
+  public interface IHidableDuration : ICustomizableTimelineElement
+  {
+    bool IsVisible { get; }
+  }
+}

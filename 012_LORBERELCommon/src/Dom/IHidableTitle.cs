@@ -1,0 +1,7 @@
+namespace LORBEREL.Common.Dom
+{
+  public interface IHidableTitle : ICustomizableTimelineElement
+  {
+    bool IsVisible { get; set; }
+  }
+}

@@ -1,0 +1,7 @@
+namespace LORBEREL.Common.Dom
+{
+  public interface IPositionableDuration : ICustomizableTimelineElement
+  {
+    TaskElementPositions Position { get; }
+  }
+}

@@ -1,0 +1,7 @@
+namespace LORBEREL.Common.Dom
+{
+  public interface IPositionablePercentageCompleted : ICustomizableTimelineElement
+  {
+    TaskElementPositions Position { get; }
+  }
+}

@@ -1,0 +1,7 @@
+namespace LORBEREL.Common.Dom
+{
+  public interface IPositionableTitle : ICustomizableTimelineElement
+  {
+    TaskElementPositions Position { get; }
+  }
+}

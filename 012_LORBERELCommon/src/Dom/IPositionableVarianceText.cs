@@ -1,0 +1,7 @@
+namespace LORBEREL.Common.Dom
+{
+  public interface IPositionableVarianceText : ICustomizableTimelineElement
+  {
+    TaskElementPositions Position { get; }
+  }
+}

@@ -1,0 +1,19 @@
+namespace LORBEREL.Common.Dom
+{
+	public enum IntervalDatePosition
+	{
+		Left,
+
+		Split,
+
+		Right,
+
+		Hide,
+
+		Inside,
+
+		Above,
+
+		Below
+	}
+}

@@ -1,0 +1,10 @@
+using LORBEREL.Common.Dom;
+
+namespace LORBEREL.Common.Dom {
+	public enum IntervalDurationFormat
+	{
+		Days,
+
+		Weeks
+	}
+}

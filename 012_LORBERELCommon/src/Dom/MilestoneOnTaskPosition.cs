@@ -1,0 +1,21 @@
+using LORBEREL.Common.Dom;
+
+namespace LORBEREL.Common.Dom
+{
+	public enum MilestoneOnTaskPosition
+	{
+		/// <summary>None</summary>
+		None,
+
+		/// <summary>Above</summary>
+		Above,
+
+		/// <summary>Below</summary>
+		Below,
+
+		/// <summary>
+		/// Center
+		/// </summary>
+		Center
+	}
+}

@@ -1,0 +1,10 @@
+using LORBEREL.Common.Dom.Styles;
+
+namespace LORBEREL.Common.Dom.Styles
+{
+  public enum AdditionalScaleMarking
+  {
+    None,
+    Years // "Axis Marking" Section < "Years"
+  }
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace LORBEREL.Common.Dom.Styles
+{
+  /// <summary>
+  /// Enum describing possible dimenstion for arrows
+  /// </summary>
+  public enum DependencyLineEndDecorationLength
+  {
+    Small,
+    Medium,
+    Big
+  }
+}

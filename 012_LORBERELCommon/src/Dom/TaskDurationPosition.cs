@@ -1,0 +1,14 @@
+namespace LORBEREL.Common.Dom
+{
+  public enum TaskDurationPosition
+  {
+    Below,
+    Inside,
+    Centered = Inside,
+    Hide,
+    Hidden = Hide,
+    Above,
+    Left,
+    Right
+  }
+}

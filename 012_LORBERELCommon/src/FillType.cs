@@ -1,0 +1,8 @@
+namespace LORBEREL.Common
+{
+    public enum FillType
+    {
+        NoFill = 0,
+        SolidFill = 1
+    }
+}

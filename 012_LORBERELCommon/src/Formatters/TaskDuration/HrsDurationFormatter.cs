@@ -1,0 +1,15 @@
+using System;
+using LORBEREL.Common.Dom;
+
+namespace LORBEREL.Common.Formatters.TaskDuration
+{
+    public class HrsDurationFormatter : HoursDurationFormatter
+    {
+        public HrsDurationFormatter(WorkingDays workingDays, LocalizedStrings localizedStrings, TimeConfiguration timeConfiguration) : base(workingDays, localizedStrings, timeConfiguration) { }
+
+        protected override string GetMeasurementUnit(double numberOfUnits)
+        {
+            return Math.Abs(numberOfUnits) != 1 ? "hrs" : "hr";
+        }
+    }
+}

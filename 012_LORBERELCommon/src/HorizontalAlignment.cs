@@ -1,0 +1,9 @@
+namespace LORBEREL.Common
+{
+    public enum HorizontalAlignment
+    {
+        Left = 0, 
+        Centered = 1, 
+        Right = 2,
+    }
+}

@@ -1,0 +1,9 @@
+namespace LORBEREL.Common
+{
+    public enum LayoutTransformTypes 
+    {
+        None = 0, 
+        HorizontalFlip = 1,
+        VerticalFlip = 2
+    }
+}

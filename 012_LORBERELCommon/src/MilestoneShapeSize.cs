@@ -1,0 +1,7 @@
+namespace LORBEREL.Common
+{
+    public enum MilestoneShapeSize
+    {
+        Small, Regular, Large, Custom, None
+    }
+}

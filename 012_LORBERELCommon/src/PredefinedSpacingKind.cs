@@ -1,0 +1,7 @@
+namespace LORBEREL.Common
+{
+    public enum PredefinedSpacingKind
+    {
+        Narrow = 1, Medium, Wide
+    }
+}

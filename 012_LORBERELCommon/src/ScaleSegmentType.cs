@@ -1,0 +1,7 @@
+namespace LORBEREL.Common
+{
+    public enum ScaleSegmentType
+    {
+        Internal, Start, End
+    }
+}

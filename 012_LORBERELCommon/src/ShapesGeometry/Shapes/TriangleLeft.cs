@@ -1,0 +1,10 @@
+namespace LORBEREL.Common.ShapesGeometry.Shapes
+{
+    public class TriangleLeft : TriangleRight
+    {
+        public TriangleLeft(double width, double height) : base(width, height)
+        {
+            RotationDeg = 180;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace LORBEREL.Common
+{
+    public enum ThemeElapsedTimeStyle
+    {
+        Thin = 1, 
+        Thick = 2
+    }
+}

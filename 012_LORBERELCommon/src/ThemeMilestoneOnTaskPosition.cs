@@ -1,0 +1,7 @@
+namespace LORBEREL.Common
+{
+    public enum ThemeMilestoneOnTaskPosition
+    {
+        Above = 1, Below, Center
+    }
+}

@@ -1,0 +1,10 @@
+namespace LORBEREL.Common
+{
+    public enum ThemeSwimlaneElementType
+    {
+        SwimlaneHeader, SubSwimlaneHeader,
+        SwimlaneTask, SwimlaneBackground, 
+        SwimlaneHeaderBackground, SubSwimlaneBackground, SubSwimlaneHeaderBackground, 
+        SwimlaneMilestone, SwimlaneAttachedMilestone, Gridline, ActivityLine
+    }
+}

@@ -1,0 +1,7 @@
+namespace LORBEREL.Common
+{
+    public enum ThemeTaskElementPositions
+    {
+        Above, Below, Center, Left, Right, FarLeft
+    }
+}

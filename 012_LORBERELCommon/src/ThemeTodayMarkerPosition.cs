@@ -1,0 +1,9 @@
+namespace LORBEREL.Common
+{
+	public enum ThemeTodayMarkerPosition
+	{
+		Above = 1,
+		Below,
+        Auto
+	}
+}

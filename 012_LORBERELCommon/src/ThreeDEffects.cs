@@ -1,0 +1,8 @@
+namespace LORBEREL.Common
+{
+    public enum ThreeDEffects
+    {
+        None = 0, 
+        Gel
+    }
+}

@@ -1,0 +1,7 @@
+namespace LORBEREL.Common
+{
+    public enum TierVerticalPosition
+    {
+        Top = 0, Middle, Bottom, None
+    }
+}

@@ -1,0 +1,8 @@
+namespace LORBEREL.Common
+{
+    public enum TimeLineType
+    {
+        None = 0, Standard, Gantt, Rounded = Gantt, Phases, Intervals, Roadmap = Intervals, Modern, Leaf
+    }
+    
+}

@@ -1,0 +1,10 @@
+namespace LORBEREL.Common
+{
+    public enum TimeScaleType
+    {
+        Calendaristic = 0,
+        WorkWeek, 
+        Accordeon,
+        WorkHours,
+    }
+}

@@ -1,0 +1,7 @@
+namespace LORBEREL.Common
+{
+    public enum TimebandDisplayShapeHeight
+    {
+        Thin, Regular, Thick, Custom
+    }
+}

@@ -1,0 +1,9 @@
+namespace LORBEREL.Common
+{
+    public enum VerticalAlignment
+    {
+        Top = 0,
+        Centered, 
+        Bottom
+    }
+}

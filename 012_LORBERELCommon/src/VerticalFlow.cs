@@ -1,0 +1,8 @@
+namespace LORBEREL.Common
+{
+    public enum VerticalFlow
+    {
+        TopToBottom = 0, 
+        BottomToTop = 1, 
+    }
+}

@@ -1,0 +1,7 @@
+namespace LORBEREL.Common
+{
+    public enum Visibility
+    {
+        Visible = 0, Hidden, Collapsed
+    }
+}

@@ -1,0 +1,8 @@
+namespace LORBEREL.Common
+{
+    public enum VisualActivityLineElementPart
+    {
+        ShapeAbove = 0,
+        ShapeBelow = 1
+    }
+}

@@ -1,0 +1,11 @@
+namespace LORBEREL.Common
+{
+    /// <summary>
+    /// Defines requested connection type at the end of the dependency. 
+    /// Bug 23519.
+    /// </summary>
+    public enum VisualDependencyConnectionKind
+    {
+        Top = 1, Bottom, Left, Right
+    }
+}

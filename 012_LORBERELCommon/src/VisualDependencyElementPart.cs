@@ -1,0 +1,7 @@
+namespace LORBEREL.Common
+{
+    public enum VisualDependencyElementPart
+    {
+        Line = 0,
+    }
+}

@@ -1,0 +1,8 @@
+namespace LORBEREL.Common
+{
+    public enum VisualGridlineElementPart
+    {
+        ShapeAbove = 0, 
+        ShapeBelow = 1, 
+    }
+}
