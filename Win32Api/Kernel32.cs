@@ -1,0 +1,6 @@
+namespace Win32Api
+{
+    public static partial class Kernel32
+    {
+    }
+}
