@@ -106,6 +106,7 @@ namespace PptLauncher
 
                 case PowerPointInstallation.State.PowerPoint2010OrOlderFound:
                 case PowerPointInstallation.State.Office2007WithSP3Found:
+                case PowerPointInstallation.State.Office2007WithUnknownSPFound:
                     noPowerPointFound = !LaunchPowerPoint(powerPointInstallation.PowerPointFullPath, inSetupContext);
                     break;
 
