@@ -37,11 +37,11 @@ namespace GalleNex
         /// In Entra mode both hostname properties return the same login host; in B2C mode they
         /// return two different hosts.
         /// </summary>
-        public static string AzureAdB2CHostname => IsEntra ? "velsaren.ciamlogin.com" : "accounts.melneria.example";
-        public static string B2CLoginHostname => IsEntra ? "velsaren.ciamlogin.com" : "melneriaprod.b2clogin.com";
+        public static string AzureAdB2CHostname => Setting("GALLENEX_AUTHORITY_HOST", IsEntra ? "velsaren.ciamlogin.com" : "accounts.melneria.example");
+        public static string B2CLoginHostname => Setting("GALLENEX_LOGIN_HOST", IsEntra ? "velsaren.ciamlogin.com" : "melneriaprod.b2clogin.com");
         public static string PolicySignUpSignIn => IsEntra ? "MelneriaOneTimePassCodeUserFlow" : "B2C_1A_signup_signin_brabetro";
 
-        public static string UrlAblas => IsEntra ? "https://accounts.velsaren.example" : "https://accounts.melneria.example";
+        public static string UrlAblas => Setting("GALLENEX_ABLAS_URL", IsEntra ? "https://accounts.velsaren.example" : "https://accounts.melneria.example");
 
         /// <summary>
         /// Comes from the shared <see cref="GracefulLoopbackBrowserWebUi"/> constant
@@ -63,9 +63,19 @@ namespace GalleNex
         /// <summary>Path on UrlAblas for the ABLAS-hosted <c>getusertoken</c> endpoint.</summary>
         public const string AblasGetUserTokenPath = "/api/v2/licenseinfo/getusertoken";
 
-        public static string Authority =>
-            IsEntra
+        public static string Authority => Setting("GALLENEX_AUTHORITY", null) ??
+            (IsEntra
                 ? "https://" + AzureAdB2CHostname + "/" + TenantId
-                : "https://" + AzureAdB2CHostname + "/tfp/" + TenantDomain + "/" + PolicySignUpSignIn;
+                : "https://" + AzureAdB2CHostname + "/tfp/" + TenantDomain + "/" + PolicySignUpSignIn);
+
+        /// <summary>
+        /// An environment variable of this name, when set, takes the place of the code's own value,
+        /// so runs and tests can point the hosts, port, authority and report folder at this machine.
+        /// </summary>
+        internal static string Setting(string name, string codeValue)
+        {
+            var value = System.Environment.GetEnvironmentVariable(name);
+            return string.IsNullOrEmpty(value) ? codeValue : value;
+        }
     }
 }

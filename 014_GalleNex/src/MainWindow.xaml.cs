@@ -424,7 +424,7 @@ namespace GalleNex
                 if (includeLoopback)
                 {
                     SetCheckRunning("Loopback listener");
-                    var loopback = await LoopbackCheck.RunAsync(AppendLog, verbose: true, cancellationToken: ct);
+                    var loopback = await LoopbackCheck.RunAsync(AppendLog, openBrowserForVisualConfirmation: true, ct: ct);
                     Record(loopback);
                 }
 

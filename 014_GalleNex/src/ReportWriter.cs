@@ -44,7 +44,7 @@ namespace GalleNex
                 sb.AppendLine();
             }
 
-            var dir = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
+            var dir = B2CProdSettings.Setting("GALLENEX_REPORT_DIR", Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
             var fileName = string.Format("GalleNex-{0:yyyyMMdd-HHmmss}.txt", DateTime.Now);
             var path = Path.Combine(dir, fileName);
             File.WriteAllText(path, sb.ToString());

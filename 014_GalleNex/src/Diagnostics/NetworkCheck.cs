@@ -20,6 +20,7 @@ namespace GalleNex.Diagnostics
             var r = new CheckResult { Name = "Network & DNS", Status = CheckStatus.Running };
             var sw = Stopwatch.StartNew();
             var failures = 0;
+            var port = int.Parse(B2CProdSettings.Setting("GALLENEX_HTTPS_PORT", "443"));
 
             // Probe every B2C host MSAL might contact on this run — authority host AND
             // login host. Also probe the generic login.microsoftonline.com to confirm the
@@ -28,7 +29,7 @@ namespace GalleNex.Diagnostics
             {
                 B2CProdSettings.AzureAdB2CHostname,
                 B2CProdSettings.B2CLoginHostname,
-                "login.microsoftonline.com"
+                B2CProdSettings.Setting("GALLENEX_MICROSOFT_LOGIN_HOST", "login.microsoftonline.com")
             }.Distinct().ToArray();
 
             Append(r, log, $"  Mode: {B2CProdSettings.ModeDisplayName}");
@@ -54,18 +55,18 @@ namespace GalleNex.Diagnostics
                     using (var tcp = new TcpClient())
                     {
                         var connectSw = Stopwatch.StartNew();
-                        var connectTask = tcp.ConnectAsync(first, 443);
+                        var connectTask = tcp.ConnectAsync(first, port);
                         var timeout = Task.Delay(TimeSpan.FromSeconds(10), ct);
                         var done = await Task.WhenAny(connectTask, timeout).ConfigureAwait(false);
                         if (done == timeout)
                         {
-                            Append(r, log, "  TCP 443: TIMEOUT after 10s");
+                            Append(r, log, $"  TCP {port}: TIMEOUT after 10s");
                             failures++;
                             continue;
                         }
                         await connectTask.ConfigureAwait(false);
                         connectSw.Stop();
-                        Append(r, log, $"  TCP 443: connected in {connectSw.ElapsedMilliseconds} ms");
+                        Append(r, log, $"  TCP {port}: connected in {connectSw.ElapsedMilliseconds} ms");
 
                         using (var ssl = new SslStream(tcp.GetStream(), leaveInnerStreamOpen: false,
                             userCertificateValidationCallback: (s, c, ch, e) => true))

@@ -44,7 +44,7 @@ namespace AlroLor.Converters
                     //
                     //  minus the width of the popup button and the dismiss button.
            
-                    if (layout == Layout.Compact)
+                    if (layout == Layout.CompactSpinner)
                     {
                         // Example: an actual width of 200 gives 110, and an actual width of 120
                         // gives 30, which is raised to a minimum of 50.

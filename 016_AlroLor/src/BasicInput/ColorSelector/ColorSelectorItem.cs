@@ -11,7 +11,7 @@ namespace AlroLor.BasicInput.ColorSelector
         public static readonly DependencyProperty ItemColorPresetProperty =
             DependencyProperty.Register("ItemColorPreset", typeof(ColorPreset), typeof(ColorSelectorItem), new PropertyMetadata(null));
         public static readonly DependencyProperty IsSelectedProperty =
-            DependencyProperty.Register("IsSelected", typeof(bool), typeof(ColorSelectorItem), new PropertyMetadata(null));
+            DependencyProperty.Register("IsSelected", typeof(bool), typeof(ColorSelectorItem), new PropertyMetadata(false));
         public static readonly DependencyProperty IsPressedProperty =
             DependencyProperty.Register("IsPressed", typeof(bool), typeof(ColorSelectorItem), new PropertyMetadata(false));
         public static readonly DependencyProperty IsCurrentPresetProperty =

@@ -23,7 +23,7 @@ using AlroLor.Common;
 
 namespace AlroLor.BasicInput.Dropdown
 {
-    public class Dropdown : ComboBox
+    public class Dropdown : System.Windows.Controls.ComboBox
     {
         public static readonly DependencyProperty TextContentProperty =
             DependencyProperty.Register("TextContent", typeof(string), typeof(Dropdown), new PropertyMetadata(null));
@@ -60,10 +60,10 @@ namespace AlroLor.BasicInput.Dropdown
         /// content and store its height here.
         /// </summary>
         public static readonly DependencyProperty PopupHeightProperty =
-            DependencyProperty.Register("PopupHeight", typeof(double), typeof(Dropdown), new PropertyMetadata(null));
+            DependencyProperty.Register("PopupHeight", typeof(double), typeof(Dropdown), new PropertyMetadata(0d));
 
         public static readonly DependencyProperty PopupWidthProperty =
-            DependencyProperty.Register("PopupWidth", typeof(double), typeof(Dropdown), new PropertyMetadata(null));
+            DependencyProperty.Register("PopupWidth", typeof(double), typeof(Dropdown), new PropertyMetadata(double.NaN));
 
         /// <summary>
         /// Colours used by FillColor: SelectedIconColor (default white) for the selected item's
@@ -103,7 +103,7 @@ namespace AlroLor.BasicInput.Dropdown
             new PropertyMetadata(5d));
 
         public static readonly DependencyProperty PopupHorizontalOffsetProperty =
-            DependencyProperty.Register("PopupHorizontalOffset", typeof(double), typeof(Dropdown), new PropertyMetadata(null));
+            DependencyProperty.Register("PopupHorizontalOffset", typeof(double), typeof(Dropdown), new PropertyMetadata(0d));
 
         /// <summary>
         /// Executed by the selection handler with the newly added item as parameter, but only while
@@ -112,7 +112,7 @@ namespace AlroLor.BasicInput.Dropdown
         public static readonly new DependencyProperty CommandProperty =
             DependencyProperty.Register(nameof(Command), typeof(ICommand), typeof(Dropdown), new PropertyMetadata(null));
 
-        private ToggleButton _toggleButton;
+        private System.Windows.Controls.Primitives.ToggleButton _toggleButton;
         private Popup _popup;
         private Storyboard _popupOpenStoryboard;
         private Storyboard _popupCloseStoryboard;
@@ -231,7 +231,7 @@ namespace AlroLor.BasicInput.Dropdown
 
             // If the toggle button is missing or of another type, its handlers are never attached,
             // so the popup storyboards never start.
-            _toggleButton = this.GetTemplateChild(ToggleButton) as ToggleButton;
+            _toggleButton = this.GetTemplateChild(ToggleButton) as System.Windows.Controls.Primitives.ToggleButton;
             if (_toggleButton != null)
             {
                 _toggleButton.Checked += _toggleButton_Checked;
@@ -389,7 +389,7 @@ namespace AlroLor.BasicInput.Dropdown
     // Override automation peer for specific ui automation support
     internal class DropdownAutomationPeerWithInvoke : ComboBoxAutomationPeer, IExpandCollapseProvider
     {
-        public DropdownAutomationPeerWithInvoke(ComboBox owner) : base(owner) { }
+        public DropdownAutomationPeerWithInvoke(System.Windows.Controls.ComboBox owner) : base(owner) { }
 
         /// <summary>
         /// Returns the peer itself for the ExpandCollapse pattern, which works because this class

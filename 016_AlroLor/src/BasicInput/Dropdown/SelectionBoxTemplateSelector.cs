@@ -21,7 +21,7 @@ namespace AlroLor.BasicInput.Dropdown
             // Otherwise use the item template of the combo box that hosts the container.
             if (frameworkElement != null)
             {
-                var comboBox = frameworkElement.TemplatedParent as ComboBox;
+                var comboBox = frameworkElement.TemplatedParent as System.Windows.Controls.ComboBox;
                 if (comboBox != null)
                 {
                     return comboBox.ItemTemplate;

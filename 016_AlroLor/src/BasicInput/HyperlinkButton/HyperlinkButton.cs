@@ -15,7 +15,7 @@ namespace AlroLor.BasicInput.HyperlinkButton;
 /// <summary>
 /// A <see cref="Button"/> displayed as a hyperlink.
 /// </summary>
-public class HyperlinkButton : Button
+public class HyperlinkButton : System.Windows.Controls.Button
 {
 
     #region attributes

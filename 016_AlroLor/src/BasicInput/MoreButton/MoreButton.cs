@@ -11,7 +11,7 @@ using AlroLor.Common;
 
 namespace AlroLor.BasicInput.MoreButton
 {
-    public class MoreButton : ToggleButton
+    public class MoreButton : System.Windows.Controls.Primitives.ToggleButton
     {
         public static readonly DependencyProperty CheckedTextProperty =
             DependencyProperty.Register("CheckedText", typeof(string), typeof(MoreButton), new FrameworkPropertyMetadata(string.Empty));

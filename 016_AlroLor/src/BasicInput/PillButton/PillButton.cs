@@ -4,7 +4,7 @@ using AlroLor.Common;
 
 namespace AlroLor.BasicInput.PillButton
 {
-    public class PillButton : Button
+    public class PillButton : System.Windows.Controls.Button
     {
         public Layout LayoutType
         {

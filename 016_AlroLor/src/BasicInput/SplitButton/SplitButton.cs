@@ -155,6 +155,6 @@ namespace AlroLor.BasicInput.SplitButton
         }
 
         public static readonly DependencyProperty PopupWidthProperty =
-            DependencyProperty.Register(nameof(PopupWidth), typeof(double), typeof(SplitButton), new PropertyMetadata(null));
+            DependencyProperty.Register(nameof(PopupWidth), typeof(double), typeof(SplitButton), new PropertyMetadata(double.NaN));
     }
 }

@@ -4,7 +4,7 @@ using AlroLor.Common;
 
 namespace AlroLor.BasicInput.SplitButton
 {
-    public class SplitButtonItem : Button
+    public class SplitButtonItem : System.Windows.Controls.Button
     {
         public InteractionColorScheme BackgroundColorScheme
         {

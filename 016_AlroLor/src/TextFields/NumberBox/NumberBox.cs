@@ -45,7 +45,7 @@ namespace AlroLor.TextFields.NumberBox
         private Button _upButtonCompact;
         private Button _downButtonCompact;
         private Button _dismissButtonCompact;
-        private TextBox _textBox;
+        private System.Windows.Controls.TextBox _textBox;
         private Border _compactOpenPopupButton;
         private System.Windows.Controls.Primitives.Popup _compactPopup;
         /// <summary>
@@ -371,7 +371,7 @@ namespace AlroLor.TextFields.NumberBox
         /// </summary>
         private void TextBox_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
-            if (sender is TextBox textBox)
+            if (sender is System.Windows.Controls.TextBox textBox)
             {
                 textBox.SelectAll();
             }
@@ -388,7 +388,7 @@ namespace AlroLor.TextFields.NumberBox
             {
                 if (e.Key == Key.Return || e.Key == Key.Tab)
                 {
-                    if (sender is TextBox textBox)
+                    if (sender is System.Windows.Controls.TextBox textBox)
                     {
                         // Reads the template TextBox rather than the sender, and trims it so "
                         // auto " also matches.
@@ -479,7 +479,7 @@ namespace AlroLor.TextFields.NumberBox
                 _upButtonInline = this.Template.FindName(TemplatePartUpInlineButtonName, this) as Button;
                 _downButtonInline = this.Template.FindName(TemplatePartDownInlineButtonName, this) as Button;
                 _dismissButtonCompact = this.Template.FindName(TemplateDismissButtonCompactName, this) as Button;
-                _textBox = this.Template.FindName(TemplatePartTextBox, this) as TextBox;
+                _textBox = this.Template.FindName(TemplatePartTextBox, this) as System.Windows.Controls.TextBox;
                 _compactOpenPopupButton = this.Template.FindName(UpDownButtonForPopup, this) as Border;
                 // The popup is found through GetTemplateChild while the other parts use
                 // Template.FindName; both search the applied template by name.
@@ -805,7 +805,7 @@ namespace AlroLor.TextFields.NumberBox
         /// </summary>
         private bool SendUpdateValue(object inputTextBox)
         {
-            if (inputTextBox is TextBox inputBox)
+            if (inputTextBox is System.Windows.Controls.TextBox inputBox)
             {
                 var inputString = inputBox.Text.ToLowerInvariant();
 
@@ -886,8 +886,8 @@ namespace AlroLor.TextFields.NumberBox
                 }
                 // Unit is placed inside a character class, so any one or two characters from its
                 // letters are accepted. For example, with Unit "ms", "12 ms", "12 m" and "12" all
-                // pass.
-                var patternUnit = @"^\d+\s?[" + Unit + "]{0,2}$";
+                // pass. An empty Unit adds no class, since "[]" is not a valid pattern.
+                var patternUnit = @"^\d+\s?" + UnitPattern() + "$";
                 return Regex.IsMatch(inputString, patternUnit);
             }
 
@@ -898,8 +898,13 @@ namespace AlroLor.TextFields.NumberBox
                 return Regex.IsMatch(inputString, pattern);
             }
 
-            var regexPattern = @"^\d+(\.\d+|,\d+)?\s?[" + Unit + "]{0,2}$";
+            var regexPattern = @"^\d+(\.\d+|,\d+)?\s?" + UnitPattern() + "$";
             return Regex.IsMatch(inputString, regexPattern);
+        }
+
+        private string UnitPattern()
+        {
+            return string.IsNullOrEmpty(Unit) ? string.Empty : "[" + Unit + "]{0,2}";
         }
 
         /// <summary>

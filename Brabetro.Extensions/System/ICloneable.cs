@@ -1,0 +1,8 @@
+namespace Brabetro.Extensions.System
+{
+    /// <summary>A strongly typed clone.</summary>
+    public interface ICloneable<out T>
+    {
+        T Clone();
+    }
+}
