@@ -233,7 +233,7 @@ public static class GuidUrlSafeEncoder
             }
 
             // Look for the trailing URL-safe GUID segment
-            Regex bsaaPattern = new Regex(@"_([A-Za-z0-9_\-]{22,24})$");
+            Regex bsaaPattern = new Regex(@"_([A-Za-z0-9_\-]{22,24}?)$", RegexOptions.RightToLeft);
             // The segment must end the name and follow an underscore. The character class also
             // admits '_' and '-', because those replace '/' and '+' in URL-safe Base64.
             Match match = bsaaPattern.Match(nameOnly);

@@ -526,7 +526,6 @@ namespace UI.Bootstrapper
                 {
                     // On a confirmed cancel the setup exits with the plan status and never runs
                     // Apply.
-                    MessageBox.Show($"PlanComplete status - {e.Status}");
                     ShutDownWithCode(e.Status);
                 }
                 else

@@ -560,7 +560,7 @@ namespace UI.ViewModels
             // Finalize performance span for this package; inspect status for error classification.
             SpanStatus spanStatus;
             if (CancelConfirmed) spanStatus = SpanStatus.Cancelled;
-            else if (e.HResult < 0) spanStatus = SpanStatus.InternalError;
+            else if (e.Status < 0) spanStatus = SpanStatus.InternalError;
             else spanStatus = SpanStatus.Ok;
 
             SentryPerformance.FinishPhaseSpan(_executePackageSpan, spanStatus);
@@ -577,7 +577,7 @@ namespace UI.ViewModels
                 PrerequisitesTrackingService.RecordInstallationResult(e.PackageId, e.HResult);
                 return;
             }
-            PrerequisitesTrackingService.RecordInstallationResult(e.PackageId, e.HResult);
+            PrerequisitesTrackingService.RecordInstallationResult(e.PackageId, e.Status);
         }
 
         private void Bootstrapper_CacheAcquireProgress(object sender, CacheAcquireProgressEventArgs e)

@@ -53,7 +53,7 @@ namespace UI.ViewModels
         {
             // Submit ends the flow; FormSubmitted only reports telemetry and leaves the survey
             // open.
-            if (message.MessageType == AppziBridgeMessageType.Submit)
+            if (message.MessageType == AppziBridgeMessageType.Submitted)
             {
                 this.ProceedWithCancellation();
             }
@@ -93,7 +93,7 @@ namespace UI.ViewModels
         private void OnAppziLoadStatusChanged(object recipient, AppziWebViewLoadStatusMessage message)
         {
             // The null check ignores late messages once the view model has been disposed.
-            if (message.SurveyLoadStatus == SurveyLoadStatus.Error && this._mainVm != null)
+            if (message.SurveyLoadStatus == SurveyLoadStatus.Failed && this._mainVm != null)
             {
                 this.Dispose();
                 this.Parent.GotoPage(WizardType.NoInternetConnectionForMelratecSurvey);

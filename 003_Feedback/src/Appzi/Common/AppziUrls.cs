@@ -20,7 +20,13 @@ namespace Feedback.Appzi.Common
         /// <summary>
         /// API endpoint for submitting Appzi feedback.
         /// </summary>
-        public static string SubmitFeedbackApiEndpoint => "https://api.appzi.io/api/collect";
+        public static string SubmitFeedbackApiEndpoint => ApiEndpoint + "/api/collect";
+
+        /// <summary>
+        /// Survey service API root; the APPZI_API_URL environment variable points it elsewhere
+        /// (for example at a local stand-in).
+        /// </summary>
+        public static string ApiEndpoint => Environment.GetEnvironmentVariable("APPZI_API_URL")?.TrimEnd('/') ?? Constants.ApiEndpoint;
 
 
         /// <summary>

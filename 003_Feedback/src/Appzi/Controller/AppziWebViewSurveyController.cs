@@ -89,7 +89,7 @@ namespace Feedback.Appzi.Controller
             this._webView.CoreWebView2.NavigationCompleted += (sender, args) =>
             {
                 this._messenger.Send(new AppziWebViewLoadStatusMessage(args.IsSuccess
-                    ? SurveyLoadStatus.Loaded
+                    ? SurveyLoadStatus.Ready
                     : SurveyLoadStatus.Failed));
             };
 

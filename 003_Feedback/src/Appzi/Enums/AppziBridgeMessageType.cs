@@ -10,6 +10,10 @@ namespace Feedback.Appzi.Enums
     {
         Ready,
         Submitted,
+        /// <summary>
+        /// For hosts that report a sent form on its own; the survey page raises no such event.
+        /// </summary>
+        FormSubmitted,
         Dismissed,
         /// <summary>
         /// Carries an int height as payload.

@@ -142,7 +142,7 @@ namespace Feedback.Appzi.Vm
                 {
                     client.Timeout = TimeSpan.FromSeconds(10);
                     // ping the well known always available Appzi version endpoint
-                    using (var response = await client.GetAsync("https://api.appzi.io/api/version"))
+                    using (var response = await client.GetAsync(Common.AppziUrls.ApiEndpoint + "/api/version"))
                     {
                         return response.IsSuccessStatusCode;
                     }
