@@ -87,6 +87,7 @@ namespace Monitor
         protected override void OnStartup(StartupEventArgs e)
         {
             base.OnStartup(e);
+            MelneRia.Utils.ConfigureLoggerFileFullPath("Monitor.log", false);
             Logger.Info("Starting ZENMERIO application...");
             // The OR adds TLS 1.1, 1.2 and 1.3 to whatever protocols were already enabled instead
             // of replacing them.

@@ -146,7 +146,7 @@ namespace LORBEREL.Common
 			}
 		}
 
-		public static DateTime FirstDateOfWeek(DateTime date, DayOfWeek firstDayOfWeek)
+		public static DateTime FirstDateOfWeek(this DateTime date, DayOfWeek firstDayOfWeek)
 		{
 			if (date == DateTime.MinValue)
 			{
@@ -162,7 +162,7 @@ namespace LORBEREL.Common
 			return date.AddDays(-daysDiff).Date;
 		}
 
-		public static DateTime LastDateOfWeek(DateTime date, DayOfWeek firstDayOfWeek)
+		public static DateTime LastDateOfWeek(this DateTime date, DayOfWeek firstDayOfWeek)
 		{
 			return FirstDateOfWeek(date, firstDayOfWeek).AddDays(6);
 		}

@@ -3,6 +3,7 @@ namespace LORBEREL.Common
     public enum FillType
     {
         NoFill = 0,
-        SolidFill = 1
+        SolidFill = 1,
+        None = NoFill, Solid = SolidFill
     }
 }

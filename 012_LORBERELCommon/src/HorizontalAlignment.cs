@@ -5,5 +5,6 @@ namespace LORBEREL.Common
         Left = 0, 
         Centered = 1, 
         Right = 2,
+        Center = Centered
     }
 }

@@ -4,7 +4,6 @@ namespace LORBEREL.Common
     using Dom;
     using Dom.Styles;
     using Brabetro.Extensions.Linq;
-    using Brabetro.Extensions.NullableMath.Extensions;
     using System;
     using System.Collections.Generic;
     using System.Drawing;

@@ -3,6 +3,7 @@ namespace LORBEREL.Common
     public enum ThreeDEffects
     {
         None = 0, 
-        Gel
+        Gel,
+        Shadow, ThreeD = Gel
     }
 }

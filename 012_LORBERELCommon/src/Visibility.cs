@@ -2,6 +2,7 @@ namespace LORBEREL.Common
 {
     public enum Visibility
     {
-        Visible = 0, Hidden, Collapsed
+        Visible = 0, Hidden, Collapsed,
+        Show = Visible, AnyZoomLevel = Visible
     }
 }

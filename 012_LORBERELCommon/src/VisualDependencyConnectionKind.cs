@@ -6,6 +6,7 @@ namespace LORBEREL.Common
     /// </summary>
     public enum VisualDependencyConnectionKind
     {
-        Top = 1, Bottom, Left, Right
+        Top = 1, Bottom, Left, Right,
+        West = Left, East = Right, North = Top, South = Bottom
     }
 }

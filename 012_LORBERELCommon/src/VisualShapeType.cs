@@ -58,6 +58,19 @@ namespace LORBEREL.Common
         RightArrow,
         DoubleArrow,
         RectangleSwimlane,
-        RectangleSwimlaneActivity
+        RectangleSwimlaneActivity,
+        Arrow, ArrowLink, ArrowSquare, Band, BandDivider, Block, Callout, Can, Chevron, ColumnHeaderShape,
+        DataBoxCallout, DataBoxLabelsConnectorComplexLine, DataBoxLabelsConnectorComplexLineLeftToRight, DataBoxLabelsConnectorComplexLineRightToLeft, DataBoxLabelsConnectorEx62Line, DataBoxLabelsConnectorEx70Line, DataBoxLabelsConnectorEx79Line, DataBoxLabelsConnectorEx85Line, DataBoxLabelsConnectorStraightLine, DataBoxRenderingEx10,
+        DecisionPoint, DoublePhaseTask, DoublePhaseTaskInverted, ElapsedDurationDataDateThick, ElapsedDurationThick, ElapsedDurationThin, ElapsedTimeTimeband, EndBand, Entity6, Entity7,
+        EraDivider, ExceptionBand, FlagPointer, FlagRelative, FlagSummary, FlagTextCenter, FlagTextDown, FlagTextDownRight, FlagTextUp, FlagTextUpLeft,
+        FlagTextUpRight, FlowArrow, FlowchartOnlineStorage, FooterElapsedTimeTimeband, FooterTimeband, GroupMilestone, HalfTask, HalfTaskWithNetworkInfoRight, HeaderElapsedTimeTimeband, HeaderTimeband,
+        Hexagon, HollowElapsedDurationDataDateThick, HollowElapsedDurationThick, HorzExceptionBand, InlineElapsedTimeTimeband, InlineTimeband, InvertedTriangle, LeftArrow, LeftFlagpole, Line,
+        MidBand, Milestone, MultipleBand, NotchedRightArrow, Oval, Pentagon2, PentagonPointAtLower, PhaseMilestone, PointMaskAdjustPoint, PointMaskClassic,
+        PointMaskSimple, PolygonBand, PreconnectorTask, PrimaryBaselineRange, ProjectedBand, ProjectedBand2, Range, Rectangle, Ribbon, RightFlag,
+        RightFlagpole, Round, RoundMilestone, RoundedRectangle, SecondaryBaselineRange, SegmentArrow, StTriangle, StVerticalBending, StartBand, Task,
+        TaskWithNetworkInfoLeft, TaskWithNetworkInfoRight, TaskWithNetworkInfoUp, TextBox, ThresholdMarker, Timeband, Trapezoid, Traveler, TriangleLeftTime0, TriangleLeftTime25,
+        TriangleLeftTime50, TriangleLeftTime75, TriangleRightPointerTimelineEnd, TriangleRightPointerTimelineStart, UpTimeband, UpTraveler, UpVerticalMilestone, UpphaseMilestone, UpphaseMilestoneDown, UpphaseTask,
+        UpphaseTaskDown, VerticalArrowLink, VerticalMilestone, VerticalTimeband,
+        Star = Star5Point, ArrowUp = UpArrow, ArrowDown = DownArrow
     }
 }

@@ -10,6 +10,7 @@ namespace LORBEREL.Common
     Date,
     Shape,
     Connector,
-    Variance
+    Variance,
+    MilestoneShape = Shape
   }
 }

@@ -18,6 +18,7 @@ namespace LORBEREL.Common
     SwimlaneAttachedMilestone,
     SwimlaneActivity,
     ActivityLine,
-    Dependency
+    Dependency,
+    SwimlaneTextBlock = SwimlaneMilestone, SwimlaneTaskTextBlock = SwimlaneTask
   }
 }

@@ -3,7 +3,7 @@ using LORBEREL.Common.Dom;
 
 namespace LORBEREL.Common
 {
-    public class WorkingDaysManager
+    public static class WorkingDaysManager
     {
         public static WorkingDays DefaultWorkingDays = WorkingDays.Standard;
         /// <summary>
@@ -40,7 +40,7 @@ namespace LORBEREL.Common
             return GetWeekWorkingDaysNumber((WorkingDays) workingDaysValue);
         }
 
-        public static int GetWeekWorkingDaysNumber(WorkingDays weekWorkingDays)
+        public static int GetWeekWorkingDaysNumber(this WorkingDays weekWorkingDays)
         {
             int weekWorkingDaysNumber = 0;
             if (weekWorkingDays.HasFlag(WorkingDays.Monday))

@@ -5,12 +5,12 @@ namespace MelneRia
     /// <summary>The product's message boxes.</summary>
     public static class BrabetroMessageBox
     {
-        public const string Caption = "Torsavan Timeline";
+        private const string Caption = "Torsavan Timeline";
 
         /// <summary>Shows an information message with an OK button and waits until the user closes it.</summary>
-        public static DialogResult InfoMsg(string message)
+        public static void InfoMsg(string message)
         {
-            return MessageBox.Show(message, Caption, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(message, Caption, MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
     }
 }

@@ -7,14 +7,14 @@ namespace MelneRia
     {
         /// <summary>The settings folder of the product, as Foundation's AppConfig names it
         /// (Documents\Torsavan Timeline\Settings).</summary>
-        public static string SettingsFolder =>
+        private static string SettingsFolder =>
             Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Torsavan Timeline", "Settings");
 
         /// <summary>The account-based licence file, AppConfig's ABLLicenseSettingsFileFullPath.</summary>
-        public static string AblLicenseFileFullPath => Path.Combine(SettingsFolder, "ABLLicense.json");
+        private static string AblLicenseFileFullPath => Path.Combine(SettingsFolder, "ABLLicense.json");
 
         /// <summary>The command that asks the add-in to activate a licence key once it runs.</summary>
-        public static string AutomaticActivationCommandFileFullPath =>
+        private static string AutomaticActivationCommandFileFullPath =>
             Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Torsavan Timeline", "LicenseActivationCommand.txt");
 
         public static bool IsAblLicensePresentOnDisk()

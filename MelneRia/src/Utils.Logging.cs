@@ -12,11 +12,11 @@ namespace MelneRia
     {
         /// <summary>Global log4net property a program may set to the product's log folder before calling
         /// ConfigureLoggerFileFullPath; when unset, the folder follows the install scope.</summary>
-        public const string LogBaseDirProperty = "BrabetroLogBaseDir";
+        private const string LogBaseDirProperty = "BrabetroLogBaseDir";
 
         /// <summary>The product's log folder: %AppData%\Torsavan Timeline per user, or
         /// %ProgramData%\Torsavan Timeline\Current for a per-machine install.</summary>
-        public static string GetLogFolder(bool perMachine)
+        private static string GetLogFolder(bool perMachine)
         {
             return perMachine
                 ? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Torsavan Timeline", "Current")

@@ -29,7 +29,7 @@ namespace Monitor.Notifications
         {
             try
             {
-                return JsonConvert.DeserializeObject<AddinStartupInfoDto>(json).Some();
+                return JsonConvert.DeserializeObject<AddinStartupInfoDto>(json).SomeNotNull();
             }
             catch (Exception)
             {

@@ -12,7 +12,7 @@ namespace Monitor.Notifications
     {
         public static ILog Logger = LogManager.GetLogger(MethodInfo.GetCurrentMethod().DeclaringType);
 
-        public (string localPath, bool isValid) Read(Uri uri)
+        public (string localImageFilePath, bool isSucceeded) Read(Uri uri)
         {
             try
             {

@@ -52,7 +52,7 @@ namespace Monitor.Polling
                     }
                 };
 
-                return Option.Some(JsonConvert.DeserializeObject<LicenseInfoDto>(json, settings));
+                return JsonConvert.DeserializeObject<LicenseInfoDto>(json, settings).SomeNotNull();
             }
             catch (Exception)
             {

@@ -12,7 +12,6 @@ using System.Security;
 using System.Windows;
 using System.Windows.Media;
 using log4net;
-using LORBEREL.Common.Dom;
 
 namespace LORBEREL.Common.ColorProvider
 {

@@ -10,6 +10,7 @@ namespace LORBEREL.Common.Dom
 
 		Thick,
 
-		CommandCheck
+		CommandCheck,
+		NoLine = Invisible, Hidden = Invisible
 	}
 }

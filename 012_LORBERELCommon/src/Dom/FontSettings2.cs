@@ -20,7 +20,7 @@ namespace LORBEREL.Common.Dom
         /// </summary>
         /// <param name="other"></param>
         /// <returns></returns>
-        public bool Equals(FontSettings other)
+        public bool Equals(FontSettings2 other)
         {
             // E.g. sizes 10.0 and 10.2 compare as equal but 10.0 and 10.25 do not; font names are
             // compared case-sensitively, and two null names count as equal.

@@ -21,6 +21,8 @@ namespace LORBEREL.Common.Dom
     [Description("Long Dash Dot")]
     LongDashDot,
     [Description("Long Dash Dot Dot")]
-    LongDashDotDot
+    LongDashDotDot,
+    Vertical, RoundedDot, [Description("Solid")] Solid = Straight, [Description("Dash")] DottedReverse = Dash, [Description("Dash Dot")] DottedReverseDouble = DashDot,
+    [Description("Long Dash")] DottedAndDashed = LongDash, [Description("Long Dash Dot")] DottedAndDashedReverse = LongDashDot, [Description("Long Dash Dot Dot")] SquaredDot = LongDashDotDot
   }
 }

@@ -16,6 +16,12 @@ namespace LORBEREL.Common.Dom
 		/// <summary>
 		/// Center
 		/// </summary>
-		Center
+		Center,
+
+		/// <summary>On its task, for a milestone with a pole</summary>
+		StaticOnTask,
+
+		/// <summary>On its task, for a milestone without a pole</summary>
+		DynamicOnTask
 	}
 }

@@ -32,7 +32,7 @@ namespace LORBEREL.Common.Dom
       return JsonConvert.SerializeObject(graph, JsonSerializerSettings);
     }
 
-    public static T DeepCloneJson<T>(T graph)
+    public static T DeepCloneJson<T>(this T graph)
     {
       if (ReferenceEquals(graph, null))
       {

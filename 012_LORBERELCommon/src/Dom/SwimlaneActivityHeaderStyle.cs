@@ -35,7 +35,7 @@ namespace LORBEREL.Common.Dom
             base.ApplyNonFontOrColorStyle(style);
         }
 
-        public override void PartialApplyStyle(Styles.Style style, Common.PreserveFormattingOnApplyStyleOptions options)
+        public override void PartialApplyStyle(Styles.Style style, PreserveFormattingOnApplyStyleOptions options)
         {
             var s = (SwimlaneActivityHeaderStyle)style;
             Margin = s.Margin;

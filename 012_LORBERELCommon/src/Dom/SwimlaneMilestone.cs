@@ -3,7 +3,7 @@ using System.Diagnostics;
 using System.Runtime.Serialization;
 using LORBEREL.Common.Dom.AvP;
 using LORBEREL.Common.Dom.Styles;
-using Color = LORBEREL.Common.Color;
+using Color = LORBEREL.Common.Dom.Color;
 
 namespace LORBEREL.Common.Dom
 {

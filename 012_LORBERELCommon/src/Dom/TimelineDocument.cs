@@ -11,11 +11,9 @@ using LORBEREL.Common.DomExtensions.Functions.CloneItem;
 using LORBEREL.Common.DomExtensions.TimelineDocumentExtensions;
 using Newtonsoft.Json;
 using System;
-using System.Windows.Media;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
-using DataObjects.domain.Settings;
 using LORBEREL.Common.BaseService.FontCompatibility.JsonContractResolver.Factories;
 using LORBEREL.Common.Dto;
 using LORBEREL.Common.IO;
@@ -1964,7 +1962,7 @@ namespace LORBEREL.Common.Dom
 
                 return
                     left.AutoSize == right.AutoSize &&
-                    (left.BackgroundFillType != BackgroundFillType.Solid || AreEquivalent(left.Background, right.Background)) &&
+                    (left.BackgroundFillType != FillType.SolidFill || AreEquivalent(left.Background, right.Background)) &&
                     left.BackgroundFillType == right.BackgroundFillType &&
                     AreEquivalent(left.BorderStyle, right.BorderStyle) &&
                     left.FontSettings == right.FontSettings &&

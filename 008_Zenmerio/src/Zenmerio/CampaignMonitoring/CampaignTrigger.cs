@@ -4,6 +4,10 @@ namespace Zenmerio.CampaignMonitoring
 	{
 		None = 0,
 		NewTimelineCreated = 1,
-		FreeAddNewSwimlane = 2
+		FreeAddNewSwimlane = 2,
+
+		// A run with no trigger (NoTrigger) shows the campaigns that need none (Immediate).
+		NoTrigger = None,
+		Immediate = None
 	}
 }

@@ -9,5 +9,8 @@ namespace Zenmerio.CampaignMonitoring
 		// Actioned and Executed share the same value.
 		Actioned = 3,
 		Executed = 3,
+
+		// Reported when the monitor has downloaded a campaign.
+		CampaignDelivered = Downloaded,
 	}
 }

@@ -9,6 +9,7 @@ namespace Zenmerio.Contracts
 		TrialOther = 4,
 		Pmo = 5,
 		Expert = 6,
-		Anonymous = 7
+		Anonymous = 7,
+		BiztalkProfessional = 8
 	}
 }

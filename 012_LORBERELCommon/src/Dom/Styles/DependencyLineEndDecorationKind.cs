@@ -11,6 +11,7 @@ namespace LORBEREL.Common.Dom.Styles
 
 		/// <summary>end arrow</summary>
 		[Description("End Arrow")]
-		Arrow
+		Arrow,
+		[Description("End Arrow")] Triangle = Arrow
 	}
 }

@@ -9,6 +9,7 @@ namespace LORBEREL.Common.Dom.Styles
   {
     Small,
     Medium,
-    Big
+    Big,
+    Short = Small, Long = Big
   }
 }

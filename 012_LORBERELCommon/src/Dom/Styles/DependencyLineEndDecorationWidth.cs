@@ -10,6 +10,7 @@ namespace LORBEREL.Common.Dom.Styles
     Small,
     Medium,
     Big,
-    Large = Big
+    Large = Big,
+    Narrow = Small, Wide = Big
   }
 }

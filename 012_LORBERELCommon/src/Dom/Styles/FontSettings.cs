@@ -222,7 +222,7 @@ namespace LORBEREL.Common.Dom.Styles
 
         public static void BeginFontNameInitialization()
         {
-            var task = new Task(InitializeFontNames);
+            var task = new System.Threading.Tasks.Task(InitializeFontNames);
             task.Start();
         }
 

@@ -2,8 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
+using LORBEREL.Common.Dom.Styles;
 
-namespace LORBEREL.Common.Dom.Styles
+namespace LORBEREL.Common.Dom
 {
     [Serializable]
     public class GradientColorBrush : Brush, IEquatable<GradientColorBrush>

@@ -6,7 +6,7 @@ namespace LORBEREL.Common.ShapesGeometry.Serialization
 {
     class SvgStringSerializer
     {
-        private const string SvgWrapper = "<svg width=\"{0}\" height=\"{1}\" viewPort=\"0 0 {0} {1}\">{2}{3}</svg>";
+        private const string SvgWrapper = "<svg width=\"{0}\" height=\"{1}\" viewBox=\"0 0 {0} {1}\">{2}{3}</svg>";
         private const string SvgMask = "<mask id=\"{0}\"><rect x=\"0\" y=\"0\" width=\"{1}\" height=\"{2}\" fill=\"url(#gelGradient)\"></rect></mask>";
         private readonly StringBuilder _builder;
         private readonly SvgPathStringSerializer _pathStringSerializer;
