@@ -1,11 +1,10 @@
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
-using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using CampaignServiceStandIn;
 using Newtonsoft.Json.Linq;
 using TestSupport;
@@ -88,9 +87,9 @@ namespace Monitor.Tests
 
         /// <summary>
         /// Runs a job in the JobHost with HOME set here; after it ran, waits for doneWhen (or a short while),
-        /// then lets the host end. Returns the host's output.
+        /// then lets the host end.
         /// </summary>
-        public string Run(string job, Func<bool> doneWhen = null)
+        public void Run(string job, Func<bool> doneWhen = null)
         {
             var info = new ProcessStartInfo("mono", $"\"{ProgramRunner.OutputPath("Monitor.Tests.exe")}\" {job}")
             {
@@ -110,13 +109,17 @@ namespace Monitor.Tests
             using (var process = Process.Start(info))
             {
                 var error = process.StandardError.ReadToEndAsync();
-                string ran;
-                do ran = process.StandardOutput.ReadLine();
-                while (ran != null && !ran.StartsWith("ran "));
+                var ran = Task.Run(() =>
+                {
+                    string line;
+                    do line = process.StandardOutput.ReadLine();
+                    while (line != null && !line.StartsWith("ran "));
+                    return line;
+                });
                 try
                 {
-                    if (ran != "ran " + job.Split(' ')[0])
-                        Assert.Fail($"{job}: {ran}\n{(process.WaitForExit(5000) ? error.Result : "")}");
+                    if (!ran.Wait(30000) || ran.Result != "ran " + job.Split(' ')[0])
+                        Assert.Fail($"{job}: {(ran.IsCompleted ? ran.Result : "no answer")}\n{(process.WaitForExit(5000) ? error.Result : "")}");
                     var until = DateTime.UtcNow.AddSeconds(doneWhen == null ? 0.3 : 15);
                     while (DateTime.UtcNow < until && !(doneWhen?.Invoke() ?? false))
                         Thread.Sleep(50);
@@ -128,7 +131,6 @@ namespace Monitor.Tests
                         process.Kill();
                 }
                 Assert.Equal(0, process.ExitCode);
-                return error.Result;
             }
         }
 
