@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using System.Data;
 using DataObjects;
 using LORBEREL.Common;
+using Utility = LORBEREL.Common.Utility;
 using Brabetro.Extensions.System;
 
 namespace Model

@@ -60,8 +60,8 @@ namespace Model
             }
             else
             {
-                _swimlaneTitleColumnIndex = null;
-                _activityTitleColumnIndex = null;
+                if (_swimlaneDetectedViaScan) _swimlaneTitleColumnIndex = null;
+                if (_activityDetectedViaScan) _activityTitleColumnIndex = null;
                 return;
             }
 
@@ -261,7 +261,7 @@ namespace Model
             if (_notesColumnIndex == null)
                 return;
             if (_titleColumnIndex == _notesColumnIndex)
-                return;
+                { _notesColumnIndex = null; return; }
             if (_startDateColumnIndex == _notesColumnIndex)
             {
                 _notesColumnIndex = null;
@@ -633,7 +633,7 @@ namespace Model
                 bool columnIsEmpty = true;
                 foreach (DataRow row in clone.Rows)
                 {
-                    var cellContent = row[column] as string;
+                    var cellContent = row[column] as string ?? (row[column] is DBNull ? null : row[column]?.ToString());
                     if (!string.IsNullOrEmpty(cellContent) && !string.IsNullOrWhiteSpace(cellContent))
                         columnIsEmpty = false;
                 }

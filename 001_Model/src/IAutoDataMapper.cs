@@ -1,4 +1,3 @@
-using DataObjects.Preloaded.MiroProject;
 using System.Data;
 
 namespace Model

@@ -7,7 +7,6 @@ using System.Windows.Media;
 using System.Windows.Shapes;
 using LORBEREL.Common;
 using LORBEREL.Common.Dom;
-using LORBEREL.Common.Enums;
 using LORBEREL.Common.ShapesGeometry;
 using LORBEREL.Common.ShapesGeometry.Serialization;
 using LORBEREL.Common.Utility;
@@ -131,16 +130,16 @@ namespace LORBEREL.Drivers.Xaml
 			var lastPoint = arrowDto.Points.Last();
 			switch (arrowDto.CnxKind.CnxDestination) {
 				case VisualDependencyConnectionKind.West:
-					lastPoint.Y -= arrowSize.Width - offset;
-					break;
-				case VisualDependencyConnectionKind.East:
-					lastPoint.Y += arrowSize.Width - offset;
-					break;
-				case VisualDependencyConnectionKind.North:
 					lastPoint.X -= arrowSize.Width - offset;
 					break;
-				case VisualDependencyConnectionKind.South:
+				case VisualDependencyConnectionKind.East:
 					lastPoint.X += arrowSize.Width - offset;
+					break;
+				case VisualDependencyConnectionKind.North:
+					lastPoint.Y -= arrowSize.Width - offset;
+					break;
+				case VisualDependencyConnectionKind.South:
+					lastPoint.Y += arrowSize.Width - offset;
 					break;
 				default:
 					throw new ArgumentOutOfRangeException();

@@ -51,7 +51,7 @@ namespace LORBEREL.Drivers.PptComApi
             }
         }
 
-        internal static void SetTextColor(this Shape shape, Color color, MsoThemeColorIndex themeColorIndex)
+        internal static void SetTextColor(this Shape shape, System.Drawing.Color color, MsoThemeColorIndex themeColorIndex)
         {
             shape.TextFrame2.Use(tf => tf.TextRange.Use(tr => tr.Font.Use(font => font.Fill.Use(target =>
             {
@@ -249,9 +249,9 @@ namespace LORBEREL.Drivers.PptComApi
                     return MilestoneShapes.Triangle;
                 case MsoAutoShapeType.msoShapeDiamond:
                     return MilestoneShapes.Diamond;
-                case MsoAutoShapeType.msoShapeStar5Point:
+                case MsoAutoShapeType.msoShape5pointStar:
                     return MilestoneShapes.Star5Point;
-                case MsoAutoShapeType.msoShapeStar8Point:
+                case MsoAutoShapeType.msoShape8pointStar:
                     return MilestoneShapes.Star8Point;
                 case MsoAutoShapeType.msoShapeUpArrow:
                     return MilestoneShapes.UpArrow;

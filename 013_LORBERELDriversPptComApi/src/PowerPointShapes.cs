@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using LORBEREL.Common.Dom;
-using LORBEREL.Common.Styles.Colors;
 using NetOffice.OfficeApi.Enums;
 using NetOffice.PowerPointApi;
 using LORBEREL.Core.Visuals;

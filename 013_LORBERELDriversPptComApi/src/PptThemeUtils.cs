@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Reflection;
 using log4net;
-using LORBEREL.Core.Data.Colors;
 using NetOffice.OfficeApi.Enums;
 using NetOffice.PowerPointApi;
 using Color = System.Drawing.Color;

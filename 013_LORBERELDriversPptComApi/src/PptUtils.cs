@@ -203,7 +203,7 @@ namespace LORBEREL.Drivers.PptComApi
             ReleaseObject(shape);
         }
 
-        public static void ReleaseObject(object o)
+        public static void ReleaseObject(this object o)
         {
             (o as System.IDisposable)?.Dispose();
         }

@@ -8,7 +8,6 @@ using NetOffice.PowerPointApi.Enums;
 using LORBEREL.Common;
 using LORBEREL.Common.Dom;
 using LORBEREL.Common.Dom.Styles;
-using LORBEREL.Common.Exceptions;
 using LORBEREL.Core;
 using LORBEREL.Core.Visuals;
 using MelneRia;
@@ -896,13 +895,13 @@ namespace LORBEREL.Drivers.PptComApi
             }
         }
 
-        public static bool IsLockedShape(Shape shape)
+        public static bool IsLockedShape(this Shape shape)
         {
             var locked = (MsoTriState) shape.GetType().InvokeMember("Locked", BindingFlags.GetProperty, null, shape, null);
             return locked != MsoTriState.msoFalse;
         }
 
-        public static void UnlockShape(Shape shape)
+        public static void UnlockShape(this Shape shape)
         {
             shape.GetType().InvokeMember("Locked", BindingFlags.SetProperty, null, shape, new object[] { MsoTriState.msoFalse });
         }

@@ -9,7 +9,6 @@ using LORBEREL.Core;
 using Color = LORBEREL.Common.Dom.Color;
 using Font = NetOffice.PowerPointApi.Font;
 using Hyperlink = LORBEREL.Common.Dom.Hyperlink;
-using TabStop = LORBEREL.Common.Dom.TabStop;
 using Point = LORBEREL.Core.Point;
 using Size = LORBEREL.Common.Size;
 using Shape = NetOffice.PowerPointApi.Shape;

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Media;
 using Measurement = BrabetroDom.MeasureHelper;
 using Size = LORBEREL.Common.Size;
-using LORBEREL.Core.Utility;
 using LORBEREL.Core.Visuals;
 using LORBEREL.Common;
 using LORBEREL.Common.Caching;

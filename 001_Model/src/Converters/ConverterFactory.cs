@@ -21,6 +21,7 @@ namespace Model.Converters
             if (cellValue is string && type == typeof(DateTime)) return new StringToDateTimeUtcConverter();
             if (cellValue is string && type == typeof(double?)) return new StringToDoubleConverter();
             if (cellValue is double cvd && type == typeof(DateTime?)) return new DoubleToDateTimeConverter();
+            if (cellValue is double && type == typeof(DateTime)) return new DoubleToDateTimeConverter();
             if (cellValue is double && type == typeof(string)) return new DoubleToStringConverter();
             return null;
         }

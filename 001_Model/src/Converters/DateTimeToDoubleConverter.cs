@@ -15,7 +15,10 @@ namespace Model.Converters
         /// <returns>The <see cref="T"/></returns>
         public override T Invoke<T>(object value)
         {
-            return default;
+            if (!(value is DateTime dateTime)) return default;
+            var serial = dateTime.ToOADate();
+            if (serial <= 60) serial--; /* Excel's serial numbers count the non-existent 1900-02-29 */
+            return (T)Convert.ChangeType(serial, Type.GetTypeCode(typeof(T)));
         }
     }
 }

@@ -1,4 +1,3 @@
-using DataObjects.Preloaded.MiroProject;
 using System;
 using System.Collections.Generic;
 

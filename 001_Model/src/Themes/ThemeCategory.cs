@@ -4,6 +4,7 @@ namespace Model.Themes
     {
         Custom,
         Stock,
+        Internal = Stock,
         CurrentTimeline,
     }
 }

@@ -28,7 +28,7 @@ namespace Foundation.FrictionlessUpdate
         {
             _cancellationTokenSource?.Cancel();
             _cancellationTokenSource?.Dispose();
-            _cancellationTokenSource = new CancellationTokenSource();
+            var cancellationTokenSource = _cancellationTokenSource = new CancellationTokenSource();
             var cancellationToken = _cancellationTokenSource.Token;
 
             int progressPercentage = 0;
@@ -122,7 +122,7 @@ namespace Foundation.FrictionlessUpdate
                 _stateManager.SetFailed(DownloadFailureReason.NoInternet, progressPercentage, savePath);
                 _messageBus.Send(new FailedDownloadMessage());
             }
-            catch (TaskCanceledException ex) when (ex.InnerException is TimeoutException)
+            catch (TaskCanceledException ex) when (ex.InnerException is TimeoutException || !cancellationToken.IsCancellationRequested)
             {
                 DeletePartialFile(savePath);
                 _stateManager.SetFailed(DownloadFailureReason.NetworkError, progressPercentage, savePath);
@@ -141,8 +141,11 @@ namespace Foundation.FrictionlessUpdate
             }
             finally
             {
-                _cancellationTokenSource?.Dispose();
-                _cancellationTokenSource = null;
+                if (_cancellationTokenSource == cancellationTokenSource)
+                {
+                    _cancellationTokenSource?.Dispose();
+                    _cancellationTokenSource = null;
+                }
             }
         }
 
@@ -150,7 +153,9 @@ namespace Foundation.FrictionlessUpdate
         {
             if (ex.Message.Contains("No connection could be made") ||
                 ex.Message.Contains("The remote name could not be resolved") ||
-                ex.Message.Contains("A connection attempt failed"))
+                ex.Message.Contains("A connection attempt failed") ||
+                ex.InnerException is System.Net.Sockets.SocketException ||
+                ex.InnerException is System.Net.WebException { Status: System.Net.WebExceptionStatus.ConnectFailure or System.Net.WebExceptionStatus.NameResolutionFailure })
             {
                 return DownloadFailureReason.NoInternet;
             }

@@ -21,7 +21,7 @@ namespace Foundation.FrictionlessUpdate
         {
             try
             {
-                var url = "https://www.timeline-vendor.example/website/Content/download/install/latest/MelneRia.exe";
+                var url = UpdateSettings.InstallerUrl;
                 await _downloader.DownloadFileAsync(url, path).ConfigureAwait(false);
 
                 if (_stateManager.CurrentState == DownloadState.Completed)

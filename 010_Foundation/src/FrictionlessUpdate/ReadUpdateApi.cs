@@ -35,7 +35,7 @@ namespace Foundation.FrictionlessUpdate
 
                 try
                 {
-                    using (var request = new HttpRequestMessage(HttpMethod.Head, "https://www.timeline-vendor.example/api/next/timeline-addin/latest-update"))
+                    using (var request = new HttpRequestMessage(HttpMethod.Head, UpdateSettings.UpdateApiUrl))
                     {
                         using (var response = await httpClient.SendAsync(request).ConfigureAwait(false))
                         {
@@ -59,7 +59,7 @@ namespace Foundation.FrictionlessUpdate
                 {
                     httpClient.Timeout = TimeSpan.FromSeconds(10);
                     
-                    var response = await httpClient.GetStringAsync("https://www.timeline-vendor.example/api/next/timeline-addin/latest-update")
+                    var response = await httpClient.GetStringAsync(UpdateSettings.UpdateApiUrl)
                         .ConfigureAwait(false);
                     var data = JObject.Parse(response);
                     
@@ -86,7 +86,7 @@ namespace Foundation.FrictionlessUpdate
                 {
                     httpClient.Timeout = TimeSpan.FromSeconds(10);
                     
-                    var response = httpClient.GetStringAsync("https://www.timeline-vendor.example/api/next/timeline-addin/latest-update").Result;
+                    var response = httpClient.GetStringAsync(UpdateSettings.UpdateApiUrl).Result;
                     var data = JObject.Parse(response);
                     return data["version"].ToString();
                 }

@@ -119,7 +119,7 @@ namespace Foundation.MicrosoftB2C
             SystemBrowserRedirectUri = "http://127.0.0.1",
             ApiScopes = new string[] { "https://exampleprod.onmicrosoft.example/abl-svc-query/Licenses.Query" },
             DefaultAllowedClockSkew = 5,
-            UrlAblas = "https://accounts.example",
+            UrlAblas = Environment.GetEnvironmentVariable("TT_ABLAS_URL") ?? "https://accounts.example",
             AblasPingTimeout = TimeSpan.FromSeconds(10),
             AblasPingInterval = TimeSpan.FromSeconds(1800),
             HearthBeatInterval = TimeSpan.FromSeconds(1800),

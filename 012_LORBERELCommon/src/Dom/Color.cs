@@ -79,16 +79,6 @@ namespace LORBEREL.Common.Dom
             return ReferenceEquals(color, null) ? System.Drawing.Color.Empty : System.Drawing.Color.FromArgb(color.A, color.R, color.G, color.B);
         }
 
-        public static implicit operator Color(System.Windows.Media.Color color)
-        {
-            return new Color { A = color.A, R = color.R, G = color.G, B = color.B };
-        }
-
-        public static explicit operator System.Windows.Media.Color(Color color)
-        {
-            return ReferenceEquals(color, null) ? default(System.Windows.Media.Color) : System.Windows.Media.Color.FromArgb(color.A, color.R, color.G, color.B);
-        }
-
         public static implicit operator Color(SolidColorBrush brush)
         {
             return brush?.Color;
@@ -97,6 +87,18 @@ namespace LORBEREL.Common.Dom
         public static implicit operator SolidColorBrush(Color color)
         {
             return ReferenceEquals(color, null) ? null : new SolidColorBrush(color);
+        }
+
+        // the WPF conversions stay last: Mono looks a conversion up by comparing the signatures of the ones declared
+        // before it, and reading a WPF type there fails where WPF is missing
+        public static implicit operator Color(System.Windows.Media.Color color)
+        {
+            return new Color { A = color.A, R = color.R, G = color.G, B = color.B };
+        }
+
+        public static explicit operator System.Windows.Media.Color(Color color)
+        {
+            return ReferenceEquals(color, null) ? default(System.Windows.Media.Color) : System.Windows.Media.Color.FromArgb(color.A, color.R, color.G, color.B);
         }
     }
 }

@@ -143,7 +143,7 @@ namespace LORBEREL.Drivers.PptComApi.Renderers
             var shapeVisualIsBorderVisible = shapeVisual.BorderStyle != null && shapeVisual.BorderStyle.LineWeight > 0;
             var isBorderVisibleChanged = shapeData.IsBorderVisible != shapeVisualIsBorderVisible;
             var isBorderStyleChanged = shapeData.BorderStyle != MsoLineStyle.msoLineSingle;
-            var visualBorderStyle = shapeVisual.BorderStyle?.LineType ?? LineTypes.Solid;
+            var visualBorderStyle = shapeVisual.BorderStyle?.LineType ?? LineType.Solid;
             MsoLineDashStyle shapeVisualBorderDashStyle = Extensions.AsPPTLineType(visualBorderStyle);
             bool isBorderDashStyleChanged = shapeData.BorderDashStyle != shapeVisualBorderDashStyle;
 
