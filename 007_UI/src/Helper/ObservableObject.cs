@@ -1,18 +1,10 @@
-using System.ComponentModel;
-using System.Runtime.CompilerServices;
-
 namespace UI.Helper
 {
     /// <summary>
-    /// Base of the view models: raises PropertyChanged for the named property.
+    /// Base of the view models: LORBEREL.Common's ObservableObject, whose OnPropertyChanged raises
+    /// PropertyChanged for the named property.
     /// </summary>
-    public class ObservableObject : INotifyPropertyChanged
+    public class ObservableObject : LORBEREL.Common.ObservableObject
     {
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void OnPropertyChanged([CallerMemberName] string propertyName = null)
-        {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
-        }
     }
 }

@@ -1,29 +1,16 @@
 using System;
-using System.Windows.Input;
 
 namespace UI.Helper
 {
     /// <summary>
-    /// Command that runs the given action with the command parameter; always executable unless a
-    /// predicate says otherwise.
+    /// The wizard's command: Foundation's RelayCommand, which runs the given action with the
+    /// command parameter.
     /// </summary>
-    public class RelayCommand : ICommand
+    public class RelayCommand : Foundation.MvvmUtils.RelayCommand
     {
-        private readonly Action<object> _execute;
-        private readonly Predicate<object> _canExecute;
-
-        public RelayCommand(Action<object> execute, Predicate<object> canExecute = null)
+        public RelayCommand(Action<object> execute)
+            : base(execute)
         {
-            _execute = execute ?? throw new ArgumentNullException(nameof(execute));
-            _canExecute = canExecute;
         }
-
-        public event EventHandler CanExecuteChanged;
-
-        public bool CanExecute(object parameter) => _canExecute == null || _canExecute(parameter);
-
-        public void Execute(object parameter) => _execute(parameter);
-
-        public void RaiseCanExecuteChanged() => CanExecuteChanged?.Invoke(this, EventArgs.Empty);
     }
 }
