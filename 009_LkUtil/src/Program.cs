@@ -60,13 +60,13 @@ namespace LkUtil
                     LegacyLicenseManager.DoActivateOfflineKey(options.LicenseKey, ref errorInfoString);
                 switch (status)
                 {
-                    case ActivationStatus.Success:
+                    case ActivationStatus.Succeeded:
                         Logger.Info("Succeeded.");
                         break;
                     case ActivationStatus.Failed:
                         HandleActivationError(options, errorInfoString);
                         break;
-                    case ActivationStatus.KeyIsBlacklisted:
+                    case ActivationStatus.Disabled:
                         Logger.Error("LK0001 - Check the key");
                         HandleActivationError(options, errorInfoString);
                         break;

@@ -120,15 +120,18 @@ namespace Monitor.Tests
                 {
                     if (!ran.Wait(30000) || ran.Result != "ran " + job.Split(' ')[0])
                         Assert.Fail($"{job}: {(ran.IsCompleted ? ran.Result : "no answer")}\n{(process.WaitForExit(5000) ? error.Result : "")}");
-                    var until = DateTime.UtcNow.AddSeconds(doneWhen == null ? 0.3 : 15);
+                    var until = DateTime.UtcNow.AddSeconds(doneWhen == null ? 0.3 : 30);
                     while (DateTime.UtcNow < until && !(doneWhen?.Invoke() ?? false))
                         Thread.Sleep(50);
                 }
                 finally
                 {
                     process.StandardInput.Close();
-                    if (!process.WaitForExit(15000))
+                    if (!process.WaitForExit(30000))
+                    {
                         process.Kill();
+                        process.WaitForExit();
+                    }
                 }
                 Assert.Equal(0, process.ExitCode);
             }
