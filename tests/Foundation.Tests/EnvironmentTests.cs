@@ -105,12 +105,20 @@ namespace Foundation.Tests
         }
 
         [Fact]
-        public void SigningTimeNeedsTheWindowsSignatureReader()
+        public void SigningTimeIsReadFromTheCounterSignatureOfASignedFile()
         {
-            // crypt32 (CryptQueryObject) reads a file's embedded signature; off Windows there is no such library,
-            // so the call stops at the P/Invoke, before any signature is looked at.
-            var path = AssemblyLocalPath.Get(typeof(TempFilesService).Assembly);
-            Assert.ThrowsAny<Exception>(() => SignedFileTimestamp.Get(path));
+            var signed = TestSupport.ProgramRunner.OutputPath(Path.Combine("signed", "System.AppContext.dll"));
+
+            var signingTime = SignedFileTimestamp.Get(signed);
+
+            Assert.Equal(new DateTime(2019, 3, 28, 8, 59, 34, DateTimeKind.Utc), signingTime?.ToUniversalTime());
+        }
+
+        [Fact]
+        public void AnUnsignedFileHasNoSignatureToRead()
+        {
+            var unsigned = AssemblyLocalPath.Get(typeof(TempFilesService).Assembly);
+            Assert.Throws<System.ComponentModel.Win32Exception>(() => SignedFileTimestamp.Get(unsigned));
             Assert.Null(SignedFileTimestamp.Get(new System.Security.Cryptography.Pkcs.SignedCms()));
         }
     }
