@@ -10,10 +10,6 @@ namespace Feedback.Appzi.Enums
     {
         Ready,
         Submitted,
-        /// <summary>
-        /// For hosts that report a sent form on its own; the survey page raises no such event.
-        /// </summary>
-        FormSubmitted,
         Dismissed,
         /// <summary>
         /// Carries an int height as payload.
@@ -22,6 +18,10 @@ namespace Feedback.Appzi.Enums
         /// <summary>
         /// Carries the page's reason string as payload.
         /// </summary>
-        SurveyLoadError
+        SurveyLoadError,
+        /// <summary>
+        /// For hosts that report a sent form on its own; the survey page raises no such event.
+        /// </summary>
+        FormSubmitted
     }
 }
