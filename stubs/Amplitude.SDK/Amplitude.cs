@@ -1,7 +1,7 @@
 // Stand-in for the Amplitude analytics SDK: a client that queues events and identify calls and,
-// on Flush, posts them as one batch to the HTTP API when an API key and server URL are set. Without
-// them (as here) the batch is kept on disk when EnableDiskPersistence is on, else dropped; either
-// way the logger is told.
+// on Flush, posts them as one batch to the HTTP API when an API key is set. Without one (as here)
+// the batch is kept on disk when EnableDiskPersistence is on, else dropped; either way the logger
+// is told.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,15 +23,13 @@ namespace Amplitude.SDK
     public class AmplitudeConfig
     {
         public string ApiKey { get; set; }
-        public string ServerUrl { get; set; } = "https://api2.amplitude.com/2/httpapi";
         public bool EnableDiskPersistence { get; set; }
-        /// <summary>Folder of the kept batches; defaults to LocalApplicationData\Amplitude.</summary>
-        public string StorageDirectory { get; set; }
         public ILogger Logger { get; set; }
     }
 
     public class AmplitudeClient
     {
+        private const string ServerUrl = "https://api2.amplitude.com/2/httpapi";
         private readonly AmplitudeConfig _config;
         private readonly List<JObject> _queue = new List<JObject>();
         private bool _closed;
@@ -76,14 +74,14 @@ namespace Amplitude.SDK
                 _queue.Clear();
             }
 
-            if (!string.IsNullOrEmpty(_config.ApiKey) && !string.IsNullOrEmpty(_config.ServerUrl))
+            if (!string.IsNullOrEmpty(_config.ApiKey))
             {
                 try
                 {
                     var body = new JObject { ["api_key"] = _config.ApiKey, ["events"] = batch };
                     using (var client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) })
                     {
-                        var response = client.PostAsync(_config.ServerUrl, new StringContent(body.ToString(Formatting.None), Encoding.UTF8, "application/json")).GetAwaiter().GetResult();
+                        var response = client.PostAsync(ServerUrl, new StringContent(body.ToString(Formatting.None), Encoding.UTF8, "application/json")).GetAwaiter().GetResult();
                         response.EnsureSuccessStatusCode();
                     }
                     _config.Logger?.Debug($"Amplitude: sent {batch.Count} events");
@@ -99,8 +97,7 @@ namespace Amplitude.SDK
             {
                 try
                 {
-                    var folder = _config.StorageDirectory
-                        ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Amplitude");
+                    var folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Amplitude");
                     Directory.CreateDirectory(folder);
                     var path = Path.Combine(folder, "events.jsonl");
                     var lines = new StringBuilder();

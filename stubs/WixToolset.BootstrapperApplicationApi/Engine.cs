@@ -51,9 +51,6 @@ namespace WixToolset.BootstrapperApplicationApi
 
         public ConcurrentQueue<string> LogLines { get; } = new ConcurrentQueue<string>();
         public int? QuitCode { get; private set; }
-        public BOOTSTRAPPER_SHUTDOWN_ACTION ShutdownAction { get; private set; }
-        public string UpdateSource { get; private set; }
-        public IReadOnlyDictionary<string, string> Variables => _variables;
 
         public void Detect() => Enqueue(DoDetect, requestDetect: true);
         public void Plan(LaunchAction action) => Enqueue(() => DoPlan(action));
@@ -62,7 +59,6 @@ namespace WixToolset.BootstrapperApplicationApi
         public void Quit(int exitCode)
         {
             var args = _ba.OnShutdown(new ShutdownEventArgs());
-            ShutdownAction = args.Action;
             QuitCode = exitCode;
             Log(LogLevel.Standard, $"Engine stand-in: quit with exit code {exitCode}, shutdown action {args.Action}");
             _queue.CompleteAdding();
@@ -80,8 +76,7 @@ namespace WixToolset.BootstrapperApplicationApi
 
         public void SetUpdate(string localSource, string downloadSource, long size, UpdateHashType hashType, string hash, string updatePackageId)
         {
-            UpdateSource = downloadSource ?? localSource;
-            Log(LogLevel.Standard, $"Engine stand-in: update bundle set to {UpdateSource}");
+            Log(LogLevel.Standard, $"Engine stand-in: update bundle set to {downloadSource ?? localSource}");
         }
 
         public void SetVariableString(string name, string value, bool formatted)
@@ -148,10 +143,10 @@ namespace WixToolset.BootstrapperApplicationApi
         private void DoDetect()
         {
             _detectRequested = false;
-            _ba.OnDetectBegin(new DetectBeginEventArgs(false, _settings.Registration, _settings.Packages.Count));
+            _ba.OnDetectBegin(new DetectBeginEventArgs(_settings.Registration));
 
             var update = _settings.Update;
-            var updateBegin = _ba.OnDetectUpdateBegin(new DetectUpdateBeginEventArgs(update?.Location ?? string.Empty));
+            var updateBegin = _ba.OnDetectUpdateBegin(new DetectUpdateBeginEventArgs());
             if (!updateBegin.Cancel)
             {
                 var status = update?.Status ?? 0;
@@ -185,7 +180,7 @@ namespace WixToolset.BootstrapperApplicationApi
             foreach (var related in _settings.RelatedBundles)
             {
                 var recommended = action == LaunchAction.Uninstall || related.RelationType != RelationType.Upgrade ? RequestState.None : RequestState.Absent;
-                var args = _ba.OnPlanRelatedBundle(new PlanRelatedBundleEventArgs(related.ProductCode, recommended));
+                var args = _ba.OnPlanRelatedBundle(new PlanRelatedBundleEventArgs(recommended));
                 Log(LogLevel.Standard, $"Engine stand-in: related bundle {related.ProductCode} planned {args.State}");
             }
             foreach (var package in _settings.Packages)
@@ -209,7 +204,7 @@ namespace WixToolset.BootstrapperApplicationApi
 
         private void DoApply()
         {
-            _ba.OnApplyBegin(new ApplyBeginEventArgs(2));
+            _ba.OnApplyBegin(new ApplyBeginEventArgs());
             var status = RunApply(out var restart);
             if (status >= 0)
             {
@@ -231,7 +226,7 @@ namespace WixToolset.BootstrapperApplicationApi
                 {
                     _ba.OnCacheAcquireResolving(new CacheAcquireResolvingEventArgs(package.Id, package.DownloadUrl, false));
                 }
-                if (_ba.OnCacheAcquireProgress(new CacheAcquireProgressEventArgs(package.Id, (i + 1) * 100 / toCache.Count)).Cancel)
+                if (_ba.OnCacheAcquireProgress(new CacheAcquireProgressEventArgs((i + 1) * 100 / toCache.Count)).Cancel)
                 {
                     return UserExitStatus;
                 }
@@ -242,14 +237,13 @@ namespace WixToolset.BootstrapperApplicationApi
                 var (package, action) = _plan[i];
                 var overall = (i + 1) * 100 / count;
                 if (_ba.OnExecutePackageBegin(new ExecutePackageBeginEventArgs(package.Id, action)).Cancel
-                    || _ba.OnExecuteProgress(new ExecuteProgressEventArgs(package.Id, 100, overall)).Cancel
+                    || _ba.OnExecuteProgress(new ExecuteProgressEventArgs(overall)).Cancel
                     || _ba.OnProgress(new ProgressEventArgs(100, overall, false)).Cancel)
                 {
                     return UserExitStatus;
                 }
 
-                var packageRestart = package.RestartRequired ? ApplyRestart.RestartRequired : ApplyRestart.None;
-                var complete = _ba.OnExecutePackageComplete(new ExecutePackageCompleteEventArgs(package.Id, package.Result, packageRestart));
+                var complete = _ba.OnExecutePackageComplete(new ExecutePackageCompleteEventArgs(package.Id, package.Result));
                 if (package.Result < 0)
                 {
                     return package.Result;

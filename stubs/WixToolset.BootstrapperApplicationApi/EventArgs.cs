@@ -31,8 +31,7 @@ namespace WixToolset.BootstrapperApplicationApi
     /// <summary>Cancel starts true: the update check runs only when a handler clears it.</summary>
     public class DetectUpdateBeginEventArgs : CancellableHResultEventArgs
     {
-        public DetectUpdateBeginEventArgs(string updateLocation) : base(true) { UpdateLocation = updateLocation; }
-        public string UpdateLocation { get; }
+        public DetectUpdateBeginEventArgs() : base(true) { }
     }
 
     public class DetectUpdateEventArgs : CancellableHResultEventArgs
@@ -55,13 +54,8 @@ namespace WixToolset.BootstrapperApplicationApi
 
     public class DetectBeginEventArgs : CancellableHResultEventArgs
     {
-        public DetectBeginEventArgs(bool cached, RegistrationType registrationType, int packageCount)
-        {
-            Cached = cached; RegistrationType = registrationType; PackageCount = packageCount;
-        }
-        public bool Cached { get; }
+        public DetectBeginEventArgs(RegistrationType registrationType) { RegistrationType = registrationType; }
         public RegistrationType RegistrationType { get; }
-        public int PackageCount { get; }
     }
 
     public class DetectCompleteEventArgs : StatusEventArgs
@@ -92,12 +86,7 @@ namespace WixToolset.BootstrapperApplicationApi
 
     public class PlanRelatedBundleEventArgs : CancellableHResultEventArgs
     {
-        public PlanRelatedBundleEventArgs(string bundleId, RequestState recommendedState)
-        {
-            BundleId = bundleId; RecommendedState = recommendedState; State = recommendedState;
-        }
-        public string BundleId { get; }
-        public RequestState RecommendedState { get; }
+        public PlanRelatedBundleEventArgs(RequestState recommendedState) { State = recommendedState; }
         public RequestState State { get; set; }
     }
 
@@ -108,8 +97,6 @@ namespace WixToolset.BootstrapperApplicationApi
 
     public class ApplyBeginEventArgs : CancellableHResultEventArgs
     {
-        public ApplyBeginEventArgs(int phaseCount) { PhaseCount = phaseCount; }
-        public int PhaseCount { get; }
     }
 
     public class ApplyCompleteEventArgs : StatusEventArgs
@@ -136,11 +123,7 @@ namespace WixToolset.BootstrapperApplicationApi
 
     public class CacheAcquireProgressEventArgs : CancellableHResultEventArgs
     {
-        public CacheAcquireProgressEventArgs(string packageOrContainerId, int overallPercentage)
-        {
-            PackageOrContainerId = packageOrContainerId; OverallPercentage = overallPercentage;
-        }
-        public string PackageOrContainerId { get; }
+        public CacheAcquireProgressEventArgs(int overallPercentage) { OverallPercentage = overallPercentage; }
         public int OverallPercentage { get; }
     }
 
@@ -157,12 +140,7 @@ namespace WixToolset.BootstrapperApplicationApi
 
     public class ExecuteProgressEventArgs : CancellableHResultEventArgs
     {
-        public ExecuteProgressEventArgs(string packageId, int progressPercentage, int overallPercentage)
-        {
-            PackageId = packageId; ProgressPercentage = progressPercentage; OverallPercentage = overallPercentage;
-        }
-        public string PackageId { get; }
-        public int ProgressPercentage { get; }
+        public ExecuteProgressEventArgs(int overallPercentage) { OverallPercentage = overallPercentage; }
         public int OverallPercentage { get; }
     }
 
@@ -179,11 +157,7 @@ namespace WixToolset.BootstrapperApplicationApi
     /// <summary>Status is the package's own result; HResult is the application's answer.</summary>
     public class ExecutePackageCompleteEventArgs : StatusEventArgs
     {
-        public ExecutePackageCompleteEventArgs(string packageId, int status, ApplyRestart restart) : base(status)
-        {
-            PackageId = packageId; Restart = restart;
-        }
+        public ExecutePackageCompleteEventArgs(string packageId, int status) : base(status) { PackageId = packageId; }
         public string PackageId { get; }
-        public ApplyRestart Restart { get; }
     }
 }

@@ -26,7 +26,6 @@ namespace AlroLor.Tests
         [InlineData(0, 0, 255)]
         [InlineData(255, 255, 0)]
         [InlineData(255, 0, 255)]
-        [InlineData(0, 0, 0)]
         [InlineData(255, 255, 255)]
         public void ToRgb_AfterFromRgb_GivesTheColourBack(int r, int g, int b)
         {

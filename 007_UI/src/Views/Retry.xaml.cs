@@ -10,7 +10,7 @@ namespace UI.Views
     {
         public Retry()
         {
-            // Loads the matching XAML; the control declares no content of its own.
+            // Loads the matching XAML.
             this.InitializeComponent();
         }
     }

@@ -20,7 +20,7 @@ namespace AlroLor.Common
             return parent as T;
         }
 
-        public static T FindChild<T>(DependencyObject parent) where T : DependencyObject
+        public static T FindChild<T>(this DependencyObject parent) where T : DependencyObject
         {
             if (parent == null)
             {

@@ -31,8 +31,6 @@ namespace AlroLor.Components.Primitives.EyeDropper
         /// </summary>
         public UIElement ColorPickerPopup { get; set; }
 
-        public bool IsPicking => _isPicking;
-
         public void CancelPick()
         {
             if (!_isPicking)
