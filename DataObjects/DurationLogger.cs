@@ -14,8 +14,6 @@ namespace DataObjects
             _operationName = operationName;
         }
 
-        public TimeSpan Elapsed => _stopwatch.Elapsed;
-
         public void Dispose()
         {
             _stopwatch.Stop();

@@ -8,11 +8,8 @@ namespace NetOffice
 {
     public class COMObject : IDisposable
     {
-        public bool IsDisposed { get; private set; }
-
         public virtual void Dispose()
         {
-            IsDisposed = true;
         }
     }
 }

@@ -180,8 +180,6 @@ namespace NetOffice.OfficeApi
         public ColorFormat BackColor { get; }
         public float Transparency { get; set; }
         public MsoTriState RotateWithObject { get; set; } = MsoTriState.msoTrue;
-        public MsoGradientStyle GradientStyle { get; private set; }
-        public int GradientVariant { get; private set; }
 
         public void Solid()
         {
@@ -195,8 +193,6 @@ namespace NetOffice.OfficeApi
         {
             Type = MsoFillType.msoFillGradient;
             Visible = MsoTriState.msoTrue;
-            GradientStyle = Style;
-            GradientVariant = Variant;
             _stops.Clear();
             _stops.Add(new GradientStop { Color = new ColorFormat(_scheme), Position = 0 });
             _stops[0].Color.CopyFrom(ForeColor);

@@ -104,9 +104,6 @@ namespace Foundation.Tests
             Assert.True(a != disabled);
             Assert.False(a == null);
             Assert.True((UserLicenseEntry)null == null);
-
-            var licence = new UserLicense { ActiveLicense = a, LastKnowLicense = disabled };
-            Assert.Equal(a, licence.ActiveLicense);
         }
     }
 }

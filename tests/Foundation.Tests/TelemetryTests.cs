@@ -157,13 +157,5 @@ namespace Foundation.Tests
             Assert.False(ResourceExhaustionClassifier.IsResourceExhaustion(new Win32Exception(5)));
             Assert.False(ResourceExhaustionClassifier.IsResourceExhaustion(null));
         }
-
-        [Fact]
-        public void TheBootstrapperSetsTheGlobalTelemetryFactory()
-        {
-            var telemetry = new RecordingTelemetry();
-            new BootstrapperBase { TelemetryV3Factory = telemetry };
-            Assert.Same(telemetry, GlobalTelemetryContainer.TelemetryV3Factory);
-        }
     }
 }

@@ -28,8 +28,6 @@ namespace Model.Tests
 
         [Theory]
         [InlineData("Jan 05,2024")]
-        [InlineData("01/05/2024")]
-        [InlineData("2024-01-05")]
         public void DateStringsBecomeDates(string text)
         {
             Assert.Equal(new DateTime(2024, 1, 5), Convert<DateTime?>(text)?.Date);

@@ -21,12 +21,11 @@ namespace Foundation.MvvmUtils
             _canExecute = canExecute;
         }
 
-        public event EventHandler CanExecuteChanged;
+        // nothing raises it: no caller tells when the predicate's answer changes
+        public event EventHandler CanExecuteChanged { add { } remove { } }
 
         public bool CanExecute(object parameter) => _canExecute == null || _canExecute(parameter);
 
         public virtual void Execute(object parameter) => _execute(parameter);
-
-        public void RaiseCanExecuteChanged() => CanExecuteChanged?.Invoke(this, EventArgs.Empty);
     }
 }
