@@ -18,7 +18,7 @@ namespace Brabetro.LicenseManagement
 {
     public static class LegacyLicenseManager
     {
-        public static BrabetroLicenseStatus LicenseStatus => BrabetroLicenseStatus.NoLicense;
+        private static BrabetroLicenseStatus LicenseStatus => BrabetroLicenseStatus.NoLicense;
 
         public static long LicenseId => 0;
 

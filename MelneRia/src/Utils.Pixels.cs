@@ -3,7 +3,7 @@ namespace MelneRia
     public static partial class Utils
     {
         /// <summary>Points per pixel at the standard 96 pixels an inch (a point is 1/72 inch).</summary>
-        public const float PointsPerPixel = 72f / 96f;
+        private const float PointsPerPixel = 72f / 96f;
 
         /// <summary>
         /// Converts a length in pixels to points, the unit PowerPoint measures shapes in.

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using Brabetro.LicenseManagement;
 using Stubs.Servers.Ablas;
 using TestSupport;
@@ -30,14 +28,7 @@ namespace Brabetro.License.Query.Tests
             return result.Output.Trim();
         }
 
-        private static string ClosedPortUrl()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return "http://127.0.0.1:" + port;
-        }
+        private static string ClosedPortUrl() => "http://127.0.0.1:" + AblasServer.FreePort();
 
         [Fact]
         public void UnlicensedMachine_PrintsCsvLine()

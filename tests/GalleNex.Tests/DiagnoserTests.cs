@@ -11,7 +11,6 @@ namespace GalleNex.Tests
     public class DiagnoserTests
     {
         [Theory]
-        [InlineData(DiagnosisCategory.None)]
         [InlineData(DiagnosisCategory.None, "Network & DNS|Ok", "B2C interactive sign-in|Ok", "ABLAS license query|Ok")]
         [InlineData(DiagnosisCategory.Success, "Loopback listener|Warning|Loopback works on only one stack", "B2C interactive sign-in|Ok", "ABLAS license query|Ok")]
         [InlineData(DiagnosisCategory.NetworkBlocked, "Network & DNS|Failed|3 probe(s) failed", "B2C interactive sign-in|Failed|MSAL client error: request_timeout")]

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using Stubs.Servers.Ablas;
 using TestSupport;
 using Xunit;
@@ -38,14 +36,7 @@ namespace LkUtil.Tests
             return outcome;
         }
 
-        private static string ClosedPortUrl()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return "http://127.0.0.1:" + port;
-        }
+        private static string ClosedPortUrl() => "http://127.0.0.1:" + AblasServer.FreePort();
 
         [Fact]
         public void Offline_KeyIsRefused_ErrorLogged_AutomaticActivationCommandLeft()

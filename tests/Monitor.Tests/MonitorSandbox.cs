@@ -6,6 +6,7 @@ using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
 using CampaignServiceStandIn;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using TestSupport;
 using Xunit;
@@ -121,7 +122,7 @@ namespace Monitor.Tests
                     if (!ran.Wait(30000) || ran.Result != "ran " + job.Split(' ')[0])
                         Assert.Fail($"{job}: {(ran.IsCompleted ? ran.Result : "no answer")}\n{(process.WaitForExit(5000) ? error.Result : "")}");
                     var until = DateTime.UtcNow.AddSeconds(doneWhen == null ? 0.3 : 30);
-                    while (DateTime.UtcNow < until && !(doneWhen?.Invoke() ?? false))
+                    while (DateTime.UtcNow < until && !Done(doneWhen))
                         Thread.Sleep(50);
                 }
                 finally
@@ -135,6 +136,13 @@ namespace Monitor.Tests
                 }
                 Assert.Equal(0, process.ExitCode);
             }
+        }
+
+        /// <summary>A settings file caught while the job rewrites it does not parse yet: not done.</summary>
+        private static bool Done(Func<bool> doneWhen)
+        {
+            try { return doneWhen?.Invoke() ?? false; }
+            catch (JsonReaderException) { return false; }
         }
 
         public void Dispose()

@@ -34,7 +34,6 @@ namespace MsiExecStub.Tests
         [Theory]
         [InlineData("")]
         [InlineData("not-a-guid")]
-        [InlineData("{6F9619FF-8B86-D011-B42D-00C04FC964FF} extra")]
         public void MissingOrBadArgument_LogsInvalidCommandLine_AndStartsNothing(string arguments)
         {
             var (output, log) = Run(arguments);

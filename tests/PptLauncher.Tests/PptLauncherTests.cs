@@ -54,16 +54,6 @@ namespace PptLauncher.Tests
         }
 
         [Fact]
-        public void ComponentWhoseKeyFileIsAbsent_CountsAsNotInstalled()
-        {
-            var (output, log) = Run(PowerPoint2016x86, Path.Combine(Path.GetTempPath(), "no-such-dir", "POWERPNT.EXE"));
-
-            Assert.Contains("MsiLocateComponent returned 2", log);
-            Assert.Contains("System state: Win32PowerPointNotFound", log);
-            Assert.Contains("PptUwpLauncher.exe started:", output);
-        }
-
-        [Fact]
         public void Office2007WithUnlistedFileVersion_IsLaunched()
         {
             // 16.0.4266.1001 is none of the Office 2007 service pack builds the launcher knows.

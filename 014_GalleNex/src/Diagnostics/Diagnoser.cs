@@ -20,9 +20,6 @@ namespace GalleNex.Diagnostics
 
         public static DiagnosisResult Diagnose(IReadOnlyList<CheckResult> results)
         {
-            if (results == null || results.Count == 0)
-                return Verdict(DiagnosisCategory.None, "", "", DiagnosisAction.None);
-
             var network = Find(results, NetworkName);
             var ping = Find(results, PingName);
             var loopback = Find(results, LoopbackName);

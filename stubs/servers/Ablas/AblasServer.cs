@@ -81,7 +81,7 @@ namespace Stubs.Servers.Ablas
             context.Response.Close();
         }
 
-        internal static int FreePort()
+        public static int FreePort()
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
