@@ -156,7 +156,7 @@ namespace LORBEREL.Drivers.Xaml
 				Stroke = (connectorDto.LineColor as SolidColorBrush).ToBrush(),
 				StrokeThickness = connectorDto.LineWeight,
 				Radius = connectorDto.ElbowRadius,
-				StrokeDashArray = DependencyLineTypeTranslator.GetStrokeDashForWpf(connectorDto.LineType).Item2
+				StrokeDashArray = DependencyLineTypeTranslator.GetStrokeDashForWpf(connectorDto.LineType)?.Item2
 			};
 			var pointCollection = new PointCollection();
 			foreach (var point in connectorDto.Points.Select(point => new System.Windows.Point(point.X, point.Y))) {

@@ -4,6 +4,7 @@ namespace LORBEREL.Common
     {
         NoFill = 0,
         SolidFill = 1,
-        None = NoFill, Solid = SolidFill
+        None = NoFill,
+        Solid = SolidFill
     }
 }

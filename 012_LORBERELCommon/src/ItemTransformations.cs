@@ -100,11 +100,12 @@ namespace LORBEREL.Common
 				}
 			};
 
-			swimlaneTask.TaskDefinition.BaselineData = new BaselineTaskData()
-			{
-				StartDate = task.BaselineData.StartDate,
-				EndDate = task.BaselineData.EndDate
-			};
+			if (task.BaselineData != null)
+				swimlaneTask.TaskDefinition.BaselineData = new BaselineTaskData()
+				{
+					StartDate = task.BaselineData.StartDate,
+					EndDate = task.BaselineData.EndDate
+				};
 
 			swimlaneTask.TaskDefinition.Style.ApplyStyle(task.Style);
 			swimlaneTask.TaskDefinition.Style.Shape = task.Style.Shape;

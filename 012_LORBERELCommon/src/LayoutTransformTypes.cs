@@ -5,6 +5,7 @@ namespace LORBEREL.Common
         None = 0, 
         HorizontalFlip = 1,
         VerticalFlip = 2,
-        FlipHorizontal = HorizontalFlip, FlipVertical = VerticalFlip
+        FlipHorizontal = HorizontalFlip,
+        FlipVertical = VerticalFlip
     }
 }

@@ -5,6 +5,9 @@ namespace LORBEREL.Common
         AutoSizeShapeToFitText = 0,
         AutoSizeTextToFitShape = 1, 
         AutoSizeNone = 2,
-        WordWrapPlusAdjustSpacingToFitShape = AutoSizeShapeToFitText, WordWrapPlusAdjustWidthToFitText = AutoSizeTextToFitShape, WordWrapPlusAdjustShapeToFitText = AutoSizeNone, TextResizesInsideShape = AutoSizeTextToFitShape
+        WordWrapPlusAdjustSpacingToFitShape = AutoSizeShapeToFitText,
+        WordWrapPlusAdjustWidthToFitText = AutoSizeTextToFitShape,
+        WordWrapPlusAdjustShapeToFitText = AutoSizeNone,
+        TextResizesInsideShape = AutoSizeTextToFitShape
     }
 }

@@ -4,6 +4,7 @@ namespace LORBEREL.Common
     {
         None = 0, 
         Gel,
-        Shadow, ThreeD = Gel
+        Shadow,
+        ThreeD = Gel
     }
 }

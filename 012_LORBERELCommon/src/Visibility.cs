@@ -3,6 +3,7 @@ namespace LORBEREL.Common
     public enum Visibility
     {
         Visible = 0, Hidden, Collapsed,
-        Show = Visible, AnyZoomLevel = Visible
+        Show = Visible,
+        AnyZoomLevel = Visible
     }
 }

@@ -7,6 +7,9 @@ namespace LORBEREL.Common
     public enum VisualDependencyConnectionKind
     {
         Top = 1, Bottom, Left, Right,
-        West = Left, East = Right, North = Top, South = Bottom
+        West = Left,
+        East = Right,
+        North = Top,
+        South = Bottom
     }
 }

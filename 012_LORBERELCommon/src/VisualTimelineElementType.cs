@@ -19,6 +19,7 @@ namespace LORBEREL.Common
     SwimlaneActivity,
     ActivityLine,
     Dependency,
-    SwimlaneTextBlock = SwimlaneMilestone, SwimlaneTaskTextBlock = SwimlaneTask
+    SwimlaneTextBlock = SwimlaneMilestone,
+    SwimlaneTaskTextBlock = SwimlaneTask
   }
 }

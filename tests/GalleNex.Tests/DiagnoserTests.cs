@@ -36,6 +36,14 @@ namespace GalleNex.Tests
             Assert.Contains("[Warning] System & proxy snapshot", report);
         }
 
+        [Fact]
+        public void Report_SaysInWordsThatEveryCheckPassed()
+        {
+            var report = File.ReadAllText(ReportWriter.Write(new[] { Result("Network & DNS|Ok"), Result("B2C interactive sign-in|Ok") }));
+
+            Assert.Contains("Category: None" + Environment.NewLine + "  All checks passed." + Environment.NewLine + "  Every check finished Ok", report);
+        }
+
         // "Name|Status|Summary|Error message"
         private static CheckResult Result(string spec)
         {

@@ -62,6 +62,15 @@ namespace LORBEREL.Common.Tests
         }
 
         [Fact]
+        public void A_task_without_a_baseline_becomes_a_swimlane_task_without_one()
+        {
+            var task = new Task { Id = Guid.NewGuid(), Title = "New", Style = new ExplicitSetableTaskStyleBuilder().Initialize() };
+            var swimlaneTask = new ItemTransformations().TaskToSwimlaneTask(task);
+            Assert.Equal("New", swimlaneTask.TaskDefinition.Title);
+            Assert.Null(swimlaneTask.TaskDefinition.BaselineData);
+        }
+
+        [Fact]
         public void A_document_survives_a_json_round_trip_and_a_changed_colour_is_noticed()
         {
             var document = NewDocument(out var task, out _);

@@ -51,15 +51,11 @@ namespace UI.ViewModels
         /// <summary>Message handler for Appzi survey events (loaded, submitted).</summary>
         private void OnSurveyEvent(object recipient, SurveyEventMessage message)
         {
-            // Submit ends the flow; FormSubmitted only reports telemetry and leaves the survey
-            // open.
+            // Submit reports the sent survey and ends the flow.
             if (message.MessageType == AppziBridgeMessageType.Submitted)
             {
-                this.ProceedWithCancellation();
-            }
-            else if (message.MessageType == AppziBridgeMessageType.FormSubmitted)
-            {
                 SetupTelemetry.ReportFeedbackSurveySubmitted(this._feedbackScenario, this.Parent.DisplayVersion);
+                this.ProceedWithCancellation();
             }
         }
 

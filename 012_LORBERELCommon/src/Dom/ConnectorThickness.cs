@@ -11,6 +11,9 @@ namespace LORBEREL.Common.Dom
 		Thick,
 
 		CommandCheck,
-		NoLine = Invisible, Hidden = Invisible
+
+		NoLine = Invisible,
+
+		Hidden = Invisible
 	}
 }

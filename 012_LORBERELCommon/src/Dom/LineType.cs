@@ -22,7 +22,19 @@ namespace LORBEREL.Common.Dom
     LongDashDot,
     [Description("Long Dash Dot Dot")]
     LongDashDotDot,
-    Vertical, RoundedDot, [Description("Solid")] Solid = Straight, [Description("Dash")] DottedReverse = Dash, [Description("Dash Dot")] DottedReverseDouble = DashDot,
-    [Description("Long Dash")] DottedAndDashed = LongDash, [Description("Long Dash Dot")] DottedAndDashedReverse = LongDashDot, [Description("Long Dash Dot Dot")] SquaredDot = LongDashDotDot
+    Vertical,
+    RoundedDot,
+    [Description("Solid")]
+    Solid = Straight,
+    [Description("Dash")]
+    DottedReverse = Dash,
+    [Description("Dash Dot")]
+    DottedReverseDouble = DashDot,
+    [Description("Long Dash")]
+    DottedAndDashed = LongDash,
+    [Description("Long Dash Dot")]
+    DottedAndDashedReverse = LongDashDot,
+    [Description("Long Dash Dot Dot")]
+    SquaredDot = LongDashDotDot
   }
 }

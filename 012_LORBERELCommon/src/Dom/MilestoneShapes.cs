@@ -59,8 +59,41 @@ namespace LORBEREL.Common.Dom
     Polygon,
 
     Image,
-    InvertedTriangle, LeftTriangle, DownTriangle = InvertedTriangle, [Description("Pole")] DownTriangleNoBackNoBorder = Void, [Description("Rectangle")] Square = Rectangle,
-    [Description("Rounded Rectangle")] RoundedSquare = RoundedRectangle, [Description("Trapezoid Flipped")] Trapezoid = TrapezoidFlipped, [Description("Teardrop")] Tear = Teardrop, [Description("Cross")] Plus = Cross,
-    [Description("Star 5 Point")] Star_5Points = Star5Point, [Description("Star 8 Point")] Star_8Points = Star8Point, [Description("Leaf")] DiagonalRoundedRectangle = Leaf, [Description("Leaf")] RoundedDiagonalSquare = Leaf
+
+    InvertedTriangle,
+
+    LeftTriangle,
+
+    DownTriangle = InvertedTriangle,
+
+    [Description("Pole")]
+    DownTriangleNoBackNoBorder = Void,
+
+    [Description("Rectangle")]
+    Square = Rectangle,
+
+    [Description("Rounded Rectangle")]
+    RoundedSquare = RoundedRectangle,
+
+    [Description("Trapezoid Flipped")]
+    Trapezoid = TrapezoidFlipped,
+
+    [Description("Teardrop")]
+    Tear = Teardrop,
+
+    [Description("Cross")]
+    Plus = Cross,
+
+    [Description("Star 5 Point")]
+    Star_5Points = Star5Point,
+
+    [Description("Star 8 Point")]
+    Star_8Points = Star8Point,
+
+    [Description("Leaf")]
+    DiagonalRoundedRectangle = Leaf,
+
+    [Description("Leaf")]
+    RoundedDiagonalSquare = Leaf
   }
 }

@@ -29,8 +29,28 @@ namespace LORBEREL.Common.Dom {
 
 		[Description("Round Diagonal Corner Rectangle")]
 		RoundDiagonalCornerRectangle,
-		RoundedRectangleRoundAdj0, [Description("Right Arrow")] Arrow = RightArrow, [Description("Double Arrow")] LeftRightArrow = DoubleArrow, [Description("Ellipse")] Capsule = Ellipse,
-		[Description("Snip Diagonal Corner Rectangle")] DiagonalSnippedRectangle = SnipDiagonalCornerRectangle, [Description("Snip Diagonal Corner Rectangle")] SnippedDiagonalRectangle = SnipDiagonalCornerRectangle,
-		[Description("Round Diagonal Corner Rectangle")] DiagonalRoundedRectangle = RoundDiagonalCornerRectangle, [Description("Round Diagonal Corner Rectangle")] RoundedDiagonalRectangle = RoundDiagonalCornerRectangle
+
+		RoundedRectangleRoundAdj0,
+
+		[Description("Right Arrow")]
+		Arrow = RightArrow,
+
+		[Description("Double Arrow")]
+		LeftRightArrow = DoubleArrow,
+
+		[Description("Ellipse")]
+		Capsule = Ellipse,
+
+		[Description("Snip Diagonal Corner Rectangle")]
+		DiagonalSnippedRectangle = SnipDiagonalCornerRectangle,
+
+		[Description("Snip Diagonal Corner Rectangle")]
+		SnippedDiagonalRectangle = SnipDiagonalCornerRectangle,
+
+		[Description("Round Diagonal Corner Rectangle")]
+		DiagonalRoundedRectangle = RoundDiagonalCornerRectangle,
+
+		[Description("Round Diagonal Corner Rectangle")]
+		RoundedDiagonalRectangle = RoundDiagonalCornerRectangle
 	}
 }

@@ -7,8 +7,8 @@ namespace GalleNex.Diagnostics
     /// <summary>
     /// Turns the check results into one verdict. Failure signatures are tried in order, sign-in
     /// first (a licence query without a token tells nothing), then the licence service. A run in
-    /// which every check is Ok has nothing to report (None); sign-in and licence query both Ok with
-    /// other warnings is a Success; failures that match no signature are Unknown.
+    /// which every check is Ok is None (no banner; the report says so); sign-in and licence query
+    /// both Ok with other warnings is a Success; failures that match no signature are Unknown.
     /// </summary>
     public static class Diagnoser
     {
@@ -77,7 +77,8 @@ namespace GalleNex.Diagnostics
                     query.Summary, DiagnosisAction.AskAdministratorForSeat);
 
             if (results.All(r => r.Status == CheckStatus.Ok))
-                return Verdict(DiagnosisCategory.None, "", "", DiagnosisAction.None);
+                return Verdict(DiagnosisCategory.None, "All checks passed.",
+                    "Every check finished Ok; nothing blocks sign-in or the licence.", DiagnosisAction.None);
 
             if (Is(signIn, CheckStatus.Ok) && Is(query, CheckStatus.Ok))
                 return Verdict(DiagnosisCategory.Success, "Sign-in and licence work.",

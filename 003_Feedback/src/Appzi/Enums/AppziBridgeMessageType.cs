@@ -18,10 +18,6 @@ namespace Feedback.Appzi.Enums
         /// <summary>
         /// Carries the page's reason string as payload.
         /// </summary>
-        SurveyLoadError,
-        /// <summary>
-        /// For hosts that report a sent form on its own; the survey page raises no such event.
-        /// </summary>
-        FormSubmitted
+        SurveyLoadError
     }
 }

@@ -12,6 +12,8 @@ namespace LORBEREL.Common.Dom.Styles
 		/// <summary>end arrow</summary>
 		[Description("End Arrow")]
 		Arrow,
-		[Description("End Arrow")] Triangle = Arrow
+
+		[Description("End Arrow")]
+		Triangle = Arrow
 	}
 }

@@ -10,6 +10,7 @@ namespace LORBEREL.Common.Dom.Styles
     Small,
     Medium,
     Big,
-    Short = Small, Long = Big
+    Short = Small,
+    Long = Big
   }
 }

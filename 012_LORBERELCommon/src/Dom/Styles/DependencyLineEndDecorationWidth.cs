@@ -11,6 +11,7 @@ namespace LORBEREL.Common.Dom.Styles
     Medium,
     Big,
     Large = Big,
-    Narrow = Small, Wide = Big
+    Narrow = Small,
+    Wide = Big
   }
 }
