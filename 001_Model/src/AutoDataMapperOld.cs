@@ -241,6 +241,7 @@ namespace Model
 				if (selector(text))
 				{
 					result = column.Ordinal;
+					_reservedColumns.Add(column.Ordinal);
 					break;
 				}
 			}
@@ -309,7 +310,8 @@ namespace Model
 			ref int? result,
 			Func<T, bool> filter = null)
 		{
-			var rowsCount = _filteredSource.Rows.Count;
+			var firstDataRowIndex = GetFirstFilteredDataRowIndex();
+			var rowsCount = _filteredSource.Rows.Count - firstDataRowIndex;
 
 			for (int i = firstColumnToScanIndex; i < _filteredSource.Columns.Count; i++)
 			{
@@ -322,7 +324,7 @@ namespace Model
 
 				var validCellsCount = 0;
 
-				for (int j = 0; j < _filteredSource.Rows.Count; j++)
+				for (int j = firstDataRowIndex; j < _filteredSource.Rows.Count; j++)
 				{
 					var dataCell = _filteredSource.Rows[j][column];
 
@@ -381,6 +383,26 @@ namespace Model
 		private int GetFirstDataRowIndex()
 		{
 			return _headerRowIndex != null ? _headerRowIndex.Value + 1 : 0;
+		}
+
+		private int GetFirstFilteredDataRowIndex()
+		{
+			if (_headerRowIndex == null)
+			{
+				return 0;
+			}
+
+			var index = 0;
+
+			for (int i = 0; i <= _headerRowIndex.Value; i++)
+			{
+				if (!_originalSource.Rows[i].AllCellsAreNullOrEmpty())
+				{
+					index++;
+				}
+			}
+
+			return index;
 		}
 
 		private void TryDetectHeaderRow()

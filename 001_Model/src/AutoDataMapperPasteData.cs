@@ -331,6 +331,12 @@ namespace Model
             if (_baselineEndDateColumnIndex == null)
                 TryDetectBaselineEndDateColumnViaScan();
 
+            /* date columns found via headers are reserved too, so the title scan skips them */
+            if (_startDateColumnIndex != null)
+                _reservedColumns.Add(_startDateColumnIndex.Value);
+            if (_endDateColumnIndex != null)
+                _reservedColumns.Add(_endDateColumnIndex.Value);
+
             if (_titleColumnIndex == null)
                 TryDetectTitleColumnViaScan();
 

@@ -107,6 +107,18 @@ namespace Model.Tests
         }
 
         [Fact]
+        public void TitleIsNotTakenFromAHeaderFoundDateColumn()
+        {
+            var table = Table(
+                new object[] { "Start", "End", "Item", "Owner" },
+                new object[] { "01/08/2024", "01/19/2024", "Sketch", "Ann" },
+                new object[] { "01/22/2024", "01/26/2024", "Review", "Bob" });
+
+            Assert.Equal("Column3", Map(table).TitleColumnName);
+            Assert.Equal("Column3", new AutoDataMapperOld().TryAutoMap(table).TitleColumnName);
+        }
+
+        [Fact]
         public void ColumnTakenAsTitleIsNotAlsoNotes()
         {
             var result = Map(Table(
