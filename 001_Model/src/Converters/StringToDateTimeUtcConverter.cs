@@ -5,7 +5,7 @@ namespace Model.Converters
 {
     public class StringToDateTimeUtcConverter : Converter
     {
-        private static readonly string[] _knownDateFormats = { "MMM dd,yyyy", "MM/dd/yyyy", "dd-MM-yyyy", "DDD dd MMM" };
+        private static readonly string[] _knownDateFormats = { "MMM dd,yyyy", "MM/dd/yyyy", "dd-MM-yyyy", "ddd dd MMM" };
 
         private DateTime? StringToDateTimeUtc(object cellValue)
         {
