@@ -13,6 +13,8 @@ namespace Model.Tests
         [InlineData("1.234,5", 1234.5)]
         [InlineData("1,234,567", 1234567d)]
         [InlineData("1.234.567", 1234567d)]
+        [InlineData("1,234", 1234d)]
+        [InlineData("12,5", 12.5)]
         [InlineData("75 %", 75d)]
         public void StringsWithEitherSeparatorBecomeNumbers(string text, double expected)
         {

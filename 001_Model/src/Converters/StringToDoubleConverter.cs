@@ -21,7 +21,11 @@ namespace Model.Converters
             if (double.TryParse(numberFound, NumberStyles.Float, CultureInfo.CurrentCulture, out double result))
                 return result;
 
-            if (double.TryParse(numberFound, out result))
+            // One separator before three digits is a thousands group ("1,234"); any other one is the decimal point.
+            if (Regex.IsMatch(numberFound, @"[.,][0-9]{3}$") && double.TryParse(numberFound, out result))
+                return result;
+
+            if (double.TryParse(numberFound.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out result))
                 return result;
 
             return null;
