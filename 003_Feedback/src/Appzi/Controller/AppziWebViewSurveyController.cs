@@ -27,8 +27,8 @@ namespace Feedback.Appzi.Controller
     public class AppziWebViewSurveyController : IDisposable
     {
         /// <summary>
-        /// Set to null in Dispose so a later teardown skips the browser; InitializeAsync assumes it
-        /// is still set.
+        /// Set to null in Dispose so a later teardown skips the browser; InitializeAsync stops early
+        /// if it finds it null after an await.
         /// </summary>
         private WebView2? _webView;
         private readonly IMessenger _messenger;
@@ -64,6 +64,10 @@ namespace Feedback.Appzi.Controller
             // exists; they turn off zoom and the default context menu.
             this._webView!.CoreWebView2InitializationCompleted += (sender, args) =>
             {
+                if (this._webView == null)
+                {
+                    return;
+                }
                 this._webView.CoreWebView2.Settings.IsZoomControlEnabled = false;
                 this._webView.CoreWebView2.Settings.AreDefaultContextMenusEnabled = false;
             };
@@ -78,7 +82,15 @@ namespace Feedback.Appzi.Controller
                 null,
                 AppziUrls.GetWebViewTempFolder(this._tempFilesService.GetTempFolderPath()),
                 webViewEnvironmentOptions);
-            await this._webView!.EnsureCoreWebView2Async(this._webView2Environment);
+            if (this._webView == null)
+            {
+                return;
+            }
+            await this._webView.EnsureCoreWebView2Async(this._webView2Environment);
+            if (this._webView == null)
+            {
+                return;
+            }
 
             // The bridge needs the live core, so it is attached only after EnsureCoreWebView2Async
             // has completed.
