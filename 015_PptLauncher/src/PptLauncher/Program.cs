@@ -8,6 +8,7 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using MelneRia;
 using System.IO;
+using System.Globalization;
 using System.Collections.Generic;
 using TaskScheduler;
 using System.Runtime.InteropServices;
@@ -257,8 +258,8 @@ namespace PptLauncher
                 ITrigger timeTrigger = task.Triggers.Create(_TASK_TRIGGER_TYPE2.TASK_TRIGGER_TIME);
                 timeTrigger.Enabled = true;
 
-                timeTrigger.StartBoundary = DateTime.Now.ToString("yyyy-MM-ddTHH:mm:sszzz");
-                timeTrigger.EndBoundary = DateTime.Now.AddSeconds(30).ToString("yyyy-MM-ddTHH:mm:sszzz");
+                timeTrigger.StartBoundary = DateTime.Now.ToString("yyyy-MM-ddTHH:mm:sszzz", CultureInfo.InvariantCulture);
+                timeTrigger.EndBoundary = DateTime.Now.AddSeconds(30).ToString("yyyy-MM-ddTHH:mm:sszzz", CultureInfo.InvariantCulture);
 
                 ITaskFolder taskFolder = taskService.GetFolder(@"\");
 

@@ -7,6 +7,7 @@
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace Feedback.Appzi.Data
 {
@@ -96,7 +97,7 @@ namespace Feedback.Appzi.Data
                     // The value is converted to UTC first, so 14:30:00 local time in a UTC+2 zone
                     // becomes 12:30:00Z. Unspecified-kind values are treated as local, and
                     // fractional seconds are dropped.
-                    return dateTime.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ");
+                    return dateTime.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture);
                 // These four types stay JSON numbers. Other numeric types such as long or short
                 // fall through to the default branch and become strings.
                 case int or double or float or decimal:
