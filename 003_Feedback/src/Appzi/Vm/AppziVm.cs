@@ -118,6 +118,7 @@ namespace Feedback.Appzi.Vm
             // Later runs reload the current page instead of creating a second controller.
             if (!wv2.IsInitialized || wv2.CoreWebView2 == null)
             {
+                this._controller?.Dispose();
                 this._controller = new AppziWebViewSurveyController(wv2,
                     this._messenger,
                     this._tempFilesService);
