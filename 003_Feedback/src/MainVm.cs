@@ -92,12 +92,15 @@ namespace Feedback
                     {
                         // A new service is created for each submission and posts to the default
                         // collection endpoint. The call is not awaited, so the handler returns at
-                        // once and the continuation only inspects the finished task.
+                        // once and the continuation traces the error if the finished task failed.
                         var appziSubmitService = new AppziSubmitService();
                         appziSubmitService.SubmitFeedback(sp.SurveyId, sp.Feedback, this._additionalFeedbackData)
                             .ContinueWith(task =>
                             {
-                                _ = task.IsFaulted;
+                                if (task.IsFaulted)
+                                {
+                                    System.Diagnostics.Trace.TraceError("Feedback submission failed: " + task.Exception?.GetBaseException());
+                                }
                             });
                     }
                     break;
