@@ -27,15 +27,14 @@ namespace UI.Helper
         /// <returns></returns>
         public static string GetValueFromRegistry(string keyName, string valueName, string defaultValue = "", RegistryHive hKey = RegistryHive.LocalMachine)
         {
-            // A missing subkey gives null from OpenSubKey. The ?. then yields null,
-            // Convert.ToString(null) returns an empty string, and the defaultValue is not used in
-            // that case.
+            // A missing subkey gives null from OpenSubKey. The ?. then yields null, and the
+            // defaultValue is used in that case.
             using (var baseKey = OpenBaseKey(hKey))
             using (var localKey = baseKey.OpenSubKey(keyName))
             {
-                // The default is returned only when the key exists but has no such value; other
+                // The default is returned when the key is missing or has no such value; other
                 // value types are turned to text by Convert.ToString.
-                return Convert.ToString(localKey?.GetValue(valueName, defaultValue));
+                return Convert.ToString(localKey?.GetValue(valueName, defaultValue) ?? defaultValue);
             }
         }
 
