@@ -6,7 +6,7 @@ using System.Windows.Shapes;
 namespace UI.Styles.CustomControls
 {
     /// <summary>
-    /// Shape that draws a clockwise arc between two angles.
+    /// Shape that draws a counterclockwise arc between two angles.
     /// </summary>
     public class Arc : Shape
     {
@@ -38,7 +38,7 @@ namespace UI.Styles.CustomControls
         }
 
         /// <summary>
-        /// Builds an open arc from StartAngle to EndAngle, drawn clockwise on screen. The angles
+        /// Builds an open arc from StartAngle to EndAngle, drawn counterclockwise on screen. The angles
         /// are in degrees, measured from the positive x axis and counterclockwise, in maths
         /// convention.
         /// </summary>
@@ -51,7 +51,8 @@ namespace UI.Styles.CustomControls
                 // A span over 180 degrees needs the large-arc flag; for example 0 to 270 gives 270
                 // and true. Spans of 360 or more put the start and end points together, so nothing
                 // is drawn.
-                bool isLargeArco = Math.Abs(this.EndAngle - this.StartAngle) > 180;
+                double counterclockwiseSpan = (((this.EndAngle - this.StartAngle) % 360) + 360) % 360;
+                bool isLargeArco = counterclockwiseSpan > 180;
 
                 var figure = new PathFigure { StartPoint = startingPoint, IsClosed = false };
                 figure.Segments.Add(
@@ -60,7 +61,7 @@ namespace UI.Styles.CustomControls
                         new Size(this.Radius, this.Radius),
                         0,
                         isLargeArco,
-                        SweepDirection.Clockwise,
+                        SweepDirection.Counterclockwise,
                         isStroked: true));
 
                 return new PathGeometry { Figures = { figure } };
