@@ -198,6 +198,9 @@ namespace UI.ViewModels
         {
             try
             {
+                this.IsImageVisible = true;
+                this.IsNavigationContentVisible = false;
+                this.PostErrorMessage = string.Empty;
                 switch ((uint)this.Parent.Status)
                 {
                     case 2147944002:
