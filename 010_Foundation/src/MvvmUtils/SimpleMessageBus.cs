@@ -30,6 +30,8 @@ namespace Foundation.MvvmUtils
         private readonly ConcurrentDictionary<Type, List<WeakActionReferenceBase>> _subscribersDictionary =
             new ConcurrentDictionary<Type, List<WeakActionReferenceBase>>();
 
+        private readonly object _syncRoot = new object();
+
         protected MessageBusWeakReferencesBase()
         {
         }
@@ -42,16 +44,19 @@ namespace Foundation.MvvmUtils
             // The list for a message type is created on its first registration; registering the
             // same subscriber and action twice adds two entries, and Send then calls the handler
             // twice.
-            if (!_subscribersDictionary.ContainsKey(messageType))
+            lock (_syncRoot)
             {
-                weakActionsList = new List<WeakActionReferenceBase>();
-                _subscribersDictionary.TryAdd(messageType, weakActionsList);
+                if (!_subscribersDictionary.ContainsKey(messageType))
+                {
+                    weakActionsList = new List<WeakActionReferenceBase>();
+                    _subscribersDictionary.TryAdd(messageType, weakActionsList);
+                }
+                else weakActionsList = _subscribersDictionary[messageType];
+
+
+                WeakActionReferenceBase weakAction = new WeakActionReference<TMessage>(subscriber, action);
+                weakActionsList.Add(weakAction);
             }
-            else weakActionsList = _subscribersDictionary[messageType];
-
-
-            WeakActionReferenceBase weakAction = new WeakActionReference<TMessage>(subscriber, action);
-            weakActionsList.Add(weakAction);
 
             // Cleanup runs after every public operation, so dead and marked entries are pruned by
             // ordinary traffic rather than on a schedule.
@@ -67,18 +72,21 @@ namespace Foundation.MvvmUtils
             var messageType = typeof(TMessage);
 
             List<WeakActionReferenceBase> weakActionsList;
-            if (!_subscribersDictionary.ContainsKey(messageType))
+            lock (_syncRoot)
             {
-                weakActionsList = new List<WeakActionReferenceBase>();
-                _subscribersDictionary.TryAdd(messageType, weakActionsList);
-            }
-            else
-            {
-                weakActionsList = _subscribersDictionary[messageType];
-            }
+                if (!_subscribersDictionary.ContainsKey(messageType))
+                {
+                    weakActionsList = new List<WeakActionReferenceBase>();
+                    _subscribersDictionary.TryAdd(messageType, weakActionsList);
+                }
+                else
+                {
+                    weakActionsList = _subscribersDictionary[messageType];
+                }
 
-            WeakActionReferenceBase weakAction = new WeakActionReference(subscriber, action);
-            weakActionsList.Add(weakAction);
+                WeakActionReferenceBase weakAction = new WeakActionReference(subscriber, action);
+                weakActionsList.Add(weakAction);
+            }
 
             Cleanup();
         }
@@ -92,8 +100,11 @@ namespace Foundation.MvvmUtils
 
             List<WeakActionReferenceBase> weakActionsList = null;
 
-            if (_subscribersDictionary.ContainsKey(messageType))
-                weakActionsList = _subscribersDictionary[messageType].Take(_subscribersDictionary[messageType].Count).ToList();
+            lock (_syncRoot)
+            {
+                if (_subscribersDictionary.ContainsKey(messageType))
+                    weakActionsList = _subscribersDictionary[messageType].Take(_subscribersDictionary[messageType].Count).ToList();
+            }
 
             // If a handler throws, reflection surfaces it as a TargetInvocationException, delivery
             // to the remaining entries stops and the Cleanup below is skipped.
@@ -122,19 +133,22 @@ namespace Foundation.MvvmUtils
 
             // Scans every message type; matching is by reference identity against the weak target,
             // and entries whose subscriber is already gone fail IsAlive and are left for Cleanup.
-            foreach (Type actionType in _subscribersDictionary.Keys)
+            lock (_syncRoot)
             {
-                //get the list of subscribers to this message type
-                List<WeakActionReferenceBase> weakActionsList = _subscribersDictionary[actionType];
-
-                //loop through all the subscribers in this message type and
-                //marked the ones that match this subscriber instance for deletion
-                foreach (WeakActionReferenceBase weakActionsReference in weakActionsList)
+                foreach (Type actionType in _subscribersDictionary.Keys)
                 {
-                    if ((weakActionsReference != null) && weakActionsReference.IsAlive &&
-                        (subscriber == weakActionsReference.Reference.Target))
+                    //get the list of subscribers to this message type
+                    List<WeakActionReferenceBase> weakActionsList = _subscribersDictionary[actionType];
+
+                    //loop through all the subscribers in this message type and
+                    //marked the ones that match this subscriber instance for deletion
+                    foreach (WeakActionReferenceBase weakActionsReference in weakActionsList)
                     {
-                        weakActionsReference.MarkForDeletion();
+                        if ((weakActionsReference != null) && weakActionsReference.IsAlive &&
+                            (subscriber == weakActionsReference.Reference.Target))
+                        {
+                            weakActionsReference.MarkForDeletion();
+                        }
                     }
                 }
             }
@@ -156,21 +170,24 @@ namespace Foundation.MvvmUtils
             //create message type instance for future use
             var messageType = typeof(TMessage);
 
-            //make sure we already have that message type registered
-            if (!_subscribersDictionary.ContainsKey(messageType))
-                return;
-
-            //get the list of subscribers based on the desired message type
-            List<WeakActionReferenceBase> weakActionsList = _subscribersDictionary[messageType];
-
-            //loop through all the subscribers in this message type and
-            //marked the ones that match this subscriber instance for deletion
-            foreach (WeakActionReferenceBase weakActionsReference in weakActionsList)
+            lock (_syncRoot)
             {
-                if ((weakActionsReference != null) && weakActionsReference.IsAlive &&
-                    (subscriber == weakActionsReference.Reference.Target))
+                //make sure we already have that message type registered
+                if (!_subscribersDictionary.ContainsKey(messageType))
+                    return;
+
+                //get the list of subscribers based on the desired message type
+                List<WeakActionReferenceBase> weakActionsList = _subscribersDictionary[messageType];
+
+                //loop through all the subscribers in this message type and
+                //marked the ones that match this subscriber instance for deletion
+                foreach (WeakActionReferenceBase weakActionsReference in weakActionsList)
                 {
-                    weakActionsReference.MarkForDeletion();
+                    if ((weakActionsReference != null) && weakActionsReference.IsAlive &&
+                        (subscriber == weakActionsReference.Reference.Target))
+                    {
+                        weakActionsReference.MarkForDeletion();
+                    }
                 }
             }
 
@@ -189,34 +206,37 @@ namespace Foundation.MvvmUtils
 
             //create a list to keep track of the message types that we'll be removing from our subscribers dictionary if
             //they no longer have subscribers
-            List<Type> actionTypesToRemove = new List<Type>();
-
-            //get all the message types currently registered
-            foreach (KeyValuePair<Type, List<WeakActionReferenceBase>> subscribersDictionaryItem in
-                _subscribersDictionary)
+            lock (_syncRoot)
             {
-                //get all the subscribers for this message type that are no longer alive
-                foreach (WeakActionReferenceBase weakAction in subscribersDictionaryItem.Value
-                    .Where(item => !item.IsAlive).ToList())
+                List<Type> actionTypesToRemove = new List<Type>();
+
+                //get all the message types currently registered
+                foreach (KeyValuePair<Type, List<WeakActionReferenceBase>> subscribersDictionaryItem in
+                    _subscribersDictionary)
                 {
-                    //yes - the subscriber was targeted for GC by the weakreference
-                    //so we remove it from this message subscribers list
-                    subscribersDictionaryItem.Value.Remove(weakAction);
+                    //get all the subscribers for this message type that are no longer alive
+                    foreach (WeakActionReferenceBase weakAction in subscribersDictionaryItem.Value
+                        .Where(item => !item.IsAlive).ToList())
+                    {
+                        //yes - the subscriber was targeted for GC by the weakreference
+                        //so we remove it from this message subscribers list
+                        subscribersDictionaryItem.Value.Remove(weakAction);
+                    }
+
+                    //if we don't have any more subscribers for this message type, we need to remove its record
+                    //from the dictionary too (so we do it in this second/outter loop
+                    if (subscribersDictionaryItem.Value.Count == 0)
+                        //we cannot remove this message action from our subscribers dictionary here because
+                        //doing so while we are using a loop to iterate through it will result in an exception
+                        //instead we are going to keep track of these cases in the list below
+                        actionTypesToRemove.Add(subscribersDictionaryItem.Key);
                 }
 
-                //if we don't have any more subscribers for this message type, we need to remove its record
-                //from the dictionary too (so we do it in this second/outter loop
-                if (subscribersDictionaryItem.Value.Count == 0)
-                    //we cannot remove this message action from our subscribers dictionary here because
-                    //doing so while we are using a loop to iterate through it will result in an exception
-                    //instead we are going to keep track of these cases in the list below
-                    actionTypesToRemove.Add(subscribersDictionaryItem.Key);
+
+                //now we properly remove any message that don't have any subscriber
+                foreach (Type actionType in actionTypesToRemove)
+                    _subscribersDictionary.TryRemove(actionType, out _);
             }
-
-
-            //now we properly remove any message that don't have any subscriber
-            foreach (Type actionType in actionTypesToRemove)
-                _subscribersDictionary.TryRemove(actionType, out _);
         }
     }
 
@@ -278,10 +298,11 @@ namespace Foundation.MvvmUtils
         {
             //validade if the referenced target is still valid and not marked
             //for GC yet
-            if (!IsAlive || (Method == null))
+            var target = Reference?.Target;
+            if (target == null || (Method == null))
                 return;
 
-            Method.Invoke(Reference.Target, null);
+            Method.Invoke(target, null);
         }
     }
 
@@ -310,12 +331,13 @@ namespace Foundation.MvvmUtils
         {
             //validade if the referenced target is still valid and not marked
             //for GC yet
-            if (!IsAlive || (Method == null))
+            var target = Reference?.Target;
+            if (target == null || (Method == null))
                 return;
 
             // The cast to T holds because entries are stored under typeof(T) and Send passes a
             // TMessage of that same type.
-            Method.Invoke(Reference.Target, new object[] { (T)parameter });
+            Method.Invoke(target, new object[] { (T)parameter });
         }
     }
 }
