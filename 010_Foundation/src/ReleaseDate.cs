@@ -58,29 +58,43 @@ namespace Foundation
                 throw new System.ComponentModel.Win32Exception(Marshal.GetLastWin32Error());
             }
 
-            var bufferSize = 0;
-            if (!Crypt32.CryptMsgGetParam(hCryptMsg,
-                                          cmsgEncodedMessage,
-                                          0,
-                                          IntPtr.Zero,
-                                          ref bufferSize))
+            try
             {
-                throw new System.ComponentModel.Win32Exception(Marshal.GetLastWin32Error());
-            }
+                var bufferSize = 0;
+                if (!Crypt32.CryptMsgGetParam(hCryptMsg,
+                                              cmsgEncodedMessage,
+                                              0,
+                                              IntPtr.Zero,
+                                              ref bufferSize))
+                {
+                    throw new System.ComponentModel.Win32Exception(Marshal.GetLastWin32Error());
+                }
 
-            var buffer = new byte[bufferSize];
-            if (!Crypt32.CryptMsgGetParam(hCryptMsg,
-                                          cmsgEncodedMessage,
-                                          0,
-                                          buffer,
-                                          ref bufferSize))
+                var buffer = new byte[bufferSize];
+                if (!Crypt32.CryptMsgGetParam(hCryptMsg,
+                                              cmsgEncodedMessage,
+                                              0,
+                                              buffer,
+                                              ref bufferSize))
+                {
+                    throw new System.ComponentModel.Win32Exception(Marshal.GetLastWin32Error());
+                }
+
+                var signedCms = new SignedCms();
+                signedCms.Decode(buffer);
+                return signedCms;
+            }
+            finally
             {
-                throw new System.ComponentModel.Win32Exception(Marshal.GetLastWin32Error());
+                if (hCryptMsg != IntPtr.Zero)
+                {
+                    Crypt32.CryptMsgClose(hCryptMsg);
+                }
+                if (hCertStore != IntPtr.Zero)
+                {
+                    Crypt32.CertCloseStore(hCertStore, 0);
+                }
             }
-
-            var signedCms = new SignedCms();
-            signedCms.Decode(buffer);
-            return signedCms;
         }
     }
 

@@ -1,7 +1,8 @@
 /* Stand-in for crypt32.dll off Windows (Mono maps it through Win32Api.dll.config).
    Only the exports that Win32Api declares: CryptQueryObject reads the PKCS #7 signature embedded in a
    signed PE file (the certificate table's WIN_CERTIFICATE), or a file that is a DER PKCS #7 message, and
-   CryptMsgGetParam hands that message's encoded bytes back (CMSG_ENCODED_MESSAGE). Nothing is verified:
+   CryptMsgGetParam hands that message's encoded bytes back (CMSG_ENCODED_MESSAGE); CryptMsgClose frees it, and
+   CertCloseStore has no store to free, since the query hands none out. Nothing is verified:
    as on Windows, the caller decodes the message. Failures set errno, which Mono reports as the last error. */
 #include <errno.h>
 #include <stdint.h>
@@ -116,5 +117,17 @@ int32_t CryptMsgGetParam(void *message, int32_t paramType, int32_t index, void *
         memcpy(data, msg->bytes, msg->size);
     }
     *dataSize = (int32_t)msg->size;
+    return 1;
+}
+
+int32_t CryptMsgClose(void *message)
+{
+    free(message);
+    return 1;
+}
+
+int32_t CertCloseStore(void *certStore, uint32_t flags)
+{
+    (void)certStore; (void)flags;
     return 1;
 }
