@@ -12,7 +12,13 @@ namespace Foundation
 
         public T Value
         {
-            get { return _value; }
+            get
+            {
+                lock (_lock)
+                {
+                    return _value;
+                }
+            }
             set
             {
                 lock (_lock)
