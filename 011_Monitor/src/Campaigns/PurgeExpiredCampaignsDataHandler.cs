@@ -131,6 +131,10 @@ namespace Monitor.Campaigns
             _campaignsWriter.Write(nonExpiredCampaigns);
 
             var executedCampaignsIds = _executedCampaignsReader.Read();
+            if (!executedCampaignsIds.Any())
+            {
+                return;
+            }
             var idsOfExpiredCampaigns = expiredCampaigns.Select(e => e.Id);
             var idsOfNonExpiredCmapaigns = executedCampaignsIds.Except(idsOfExpiredCampaigns);
             _executedCampaignsBulkWriter.Write(idsOfNonExpiredCmapaigns);
