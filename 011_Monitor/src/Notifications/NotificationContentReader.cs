@@ -17,6 +17,7 @@ namespace Monitor.Notifications
             try
             {
                 var fileLocalPath = Path.GetTempFileName();
+                File.Delete(fileLocalPath);
                 fileLocalPath = Path.ChangeExtension(fileLocalPath, "png");
                 using (var webClient = new WebClient())
                 {
