@@ -25,8 +25,9 @@ namespace Monitor
             }
             catch (WaitHandleCannotBeOpenedException)
             {
-                _kernelNamedObject = new EventWaitHandle(false, EventResetMode.AutoReset, AppInternalId);
-                return false;
+                bool createdNew;
+                _kernelNamedObject = new EventWaitHandle(false, EventResetMode.AutoReset, AppInternalId, out createdNew);
+                return !createdNew;
             }
         }
     }
