@@ -116,7 +116,7 @@ namespace LORBEREL.Common
 
 		public static string FormatDate(DateTime dateTime, string fmt, CultureInfo cultureInfo, char separator)
 		{
-			DateTimeFormatInfo dtf = cultureInfo.DateTimeFormat;
+			DateTimeFormatInfo dtf = (DateTimeFormatInfo)cultureInfo.DateTimeFormat.Clone();
 			dtf.DateSeparator = separator.ToString(System.Globalization.CultureInfo.InvariantCulture);
 			return dateTime.ToString(fmt, dtf);
 		}
