@@ -34,7 +34,7 @@ namespace LORBEREL.Common.Caching
             string format,
             char separator)
         {
-            return (value.Ticks, cultureInfo.LCID, format, separator);
+            return (value.Ticks, cultureInfo.Name.GetHashCode(), format, separator);
         }
     }
 }
