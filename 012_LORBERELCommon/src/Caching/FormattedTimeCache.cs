@@ -1,11 +1,15 @@
 using System;
+using System.Collections.Concurrent;
 using System.Globalization;
+using System.Threading;
 using LORBEREL.Common.Dom;
 
 namespace LORBEREL.Common.Caching
 {
     internal class FormattedTimeCache : Cache<(long dateTimeValue, int cultureInfoKey, AmPmDesignatorType amPmDesignatorType, HourDigitsType hourDigitsType, bool trim00Digits), string>
     {
+        private static readonly ConcurrentDictionary<string, int> CultureKeys = new ConcurrentDictionary<string, int>();
+        private static int nextCultureKey;
         public (bool entryExists, string value) TryGet(
             DateTime value,
             CultureInfo cultureInfo,
@@ -38,7 +42,7 @@ namespace LORBEREL.Common.Caching
             HourDigitsType hourDigitsType,
             bool trim00Digits)
         {
-            return (value.Ticks, cultureInfo.LCID, amPmDesignatorType, hourDigitsType, trim00Digits);
+            return (value.Ticks, CultureKeys.GetOrAdd(cultureInfo.Name, _ => Interlocked.Increment(ref nextCultureKey)), amPmDesignatorType, hourDigitsType, trim00Digits);
         }
     }
 }
