@@ -18,13 +18,13 @@ namespace LORBEREL.Common
 		public double DateToSegmentPositionPercent(System.DateTime date)
 		{
 			System.TimeSpan datespan = date.Subtract(_dateRange.Start);
-			return datespan.Ticks * 100 / _fullTimespanRange.Ticks;
+			return datespan.Ticks * 100.0 / _fullTimespanRange.Ticks;
 		}
 
 		public static double DateToSegmentPositionPercent(DateTime currentDate, DateTime segmentStart, DateTime segmentEnd)
 		{
 			TimeSpan fullTimespanRange = segmentEnd.Subtract(segmentStart);
-			var dateToSegmentPositionPercent = currentDate.Subtract(segmentStart).Ticks * 100 / fullTimespanRange.Ticks;
+			var dateToSegmentPositionPercent = currentDate.Subtract(segmentStart).Ticks * 100.0 / fullTimespanRange.Ticks;
 			return dateToSegmentPositionPercent;
 		}
 	}
