@@ -40,9 +40,9 @@ namespace LORBEREL.Common
 				case ScaleInterval.Years:
 					return start.AddYears(-1);
 				case ScaleInterval.Hours:
-					return start.AddMinutes(-1);
+					return start.AddHours(-1);
 				case ScaleInterval.Minutes:
-					return start.AddSeconds(-1);
+					return start.AddMinutes(-1);
 				default:
 					throw new ArgumentOutOfRangeException("segmentRange");
 			}
