@@ -58,7 +58,7 @@ namespace LORBEREL.Common
 
 		public static DateTime LastMinuteOfHour(this DateTime date)
 		{
-			return new DateTime(date.Year, date.Month, date.Day, 0, 59,59);
+			return new DateTime(date.Year, date.Month, date.Day, date.Hour, 59,59);
 		}
 
 		private static readonly Calendar Cal = CultureInfo.InvariantCulture.Calendar;
@@ -98,12 +98,12 @@ namespace LORBEREL.Common
 			var spanInDays = right.Value - left.Value;
 			if (spanInDays.TotalDays > 1)
 			{
-				return false;
+				return true;
 			}
 
 			var leftDate = left.Value.Date;
 			var rightDate = right.Value.Date;
-			return (rightDate.Day - leftDate.Day > 1);
+			return ((rightDate - leftDate).TotalDays > 1);
 		}
 
 		public static int GetWeekNumber(this DateTime date, DayOfWeek firstDayOfWeek, FirstWeekOfYear firstWeekOfYear)
