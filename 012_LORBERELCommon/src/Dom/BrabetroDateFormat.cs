@@ -43,7 +43,7 @@ namespace LORBEREL.Common.Dom
       set { UseInternationalDateFormat = !value; }
     }
 
-    [JsonProperty(DefaultValueHandling = DefaultValueHandling.Ignore)]
+    [JsonProperty(DefaultValueHandling = DefaultValueHandling.IgnoreAndPopulate)]
     [System.ComponentModel.DefaultValue(true)]
     public bool DateIsVisible { get; set; }
 
@@ -51,11 +51,11 @@ namespace LORBEREL.Common.Dom
     [System.ComponentModel.DefaultValue(false)]
     public bool TimeIsVisible { get; set; }
 
-    [JsonProperty(DefaultValueHandling = DefaultValueHandling.Ignore)]
+    [JsonProperty(DefaultValueHandling = DefaultValueHandling.IgnoreAndPopulate)]
     [System.ComponentModel.DefaultValue(HourDigitsType.H)]
     public HourDigitsType HourDigits { get; set; }
 
-    [JsonProperty(DefaultValueHandling = DefaultValueHandling.Ignore)]
+    [JsonProperty(DefaultValueHandling = DefaultValueHandling.IgnoreAndPopulate)]
     [System.ComponentModel.DefaultValue(AmPmDesignatorType.AmPmLowerCase)]
     public AmPmDesignatorType AmPmDesignator { get; set; }
 
