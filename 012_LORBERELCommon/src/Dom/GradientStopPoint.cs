@@ -40,7 +40,7 @@ namespace LORBEREL.Common.Dom
 
         public override int GetHashCode()
         {
-            return (((Color.GetHashCode() * 397) ^ Index.GetHashCode()) * 397 ^ Position.GetHashCode()) * 397 ^ Transparence.GetHashCode();
+            return (Color.RgbToInt().GetHashCode() * 397) ^ Index.GetHashCode();
         }
     }
 }
