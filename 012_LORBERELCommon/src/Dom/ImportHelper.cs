@@ -121,7 +121,10 @@ namespace LORBEREL.Common.Dom
                     swimlaneTask.TaskDefinition.Style.DurationFormat = TaskDurationFormat.days;
                 }
 
-                swimlane.Style.DefaultSwimlaneTaskStyle.DurationFormat = TaskDurationFormat.days;
+                if (IsDurationFormatInHoursOrMinutes(swimlane.Style.DefaultSwimlaneTaskStyle.DurationFormat))
+                {
+                    swimlane.Style.DefaultSwimlaneTaskStyle.DurationFormat = TaskDurationFormat.days;
+                }
             }
 
             if (IsDurationFormatInHoursOrMinutes(timelineDocument.Style.DefaultSwimlaneV2Style.DefaultSwimlaneTaskStyle.DurationFormat))
