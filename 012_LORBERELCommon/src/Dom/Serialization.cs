@@ -46,9 +46,14 @@ namespace LORBEREL.Common.Dom
     {
       int? prevMaxDepth = JsonSerializerSettings.MaxDepth;
       JsonSerializerSettings.MaxDepth = maxDepth;
-      T result = func();
-      JsonSerializerSettings.MaxDepth = prevMaxDepth;
-      return result;
+      try
+      {
+        return func();
+      }
+      finally
+      {
+        JsonSerializerSettings.MaxDepth = prevMaxDepth;
+      }
     }
   }
 }
