@@ -208,12 +208,11 @@ namespace LORBEREL.Common.Dom.Styles
 
                         var presentationThemeFonts = PresentationThemeFontsReader.ReadFonts();
 
-                        _powerPointKnownFontNames = environmentFonts
+                        var font = environmentFonts
                             .Union(presentationThemeFonts)
                             .Distinct().ToList();
 
                         // Sort by font name
-                        var font = _powerPointKnownFontNames;
                         _powerPointKnownFontNames = font.OrderBy(name => name).ToList();
                     }
                 }
