@@ -188,6 +188,10 @@ namespace LORBEREL.Common.Dom.Styles
             DurationFormat = sourceStyle.DurationFormat;
             PartialApplyStyle_PercentageOpacity(sourceStyle, options);
 
+            var durationStyleAlignment = DurationStyle.HorizontalAlignment;
+            var percentageCompleteAlignment = PercentageCompleteStyle.HorizontalAlignment;
+            var varianceAlignment = VarianceStyle.TextStyle.HorizontalAlignment;
+
             DurationStyle.PartialApplyStyle(sourceStyle.DurationStyle, options);
             PercentageCompleteStyle.PartialApplyStyle(sourceStyle.PercentageCompleteStyle, options);
             VerticalConnectorStyle.PartialApplyStyle(sourceStyle.VerticalConnectorStyle, options);
@@ -197,9 +201,6 @@ namespace LORBEREL.Common.Dom.Styles
 
             var titleStyleAlignment = TitleStyle.HorizontalAlignment;
             var dateStyleAlignment = DateStyle.HorizontalAlignment;
-            var durationStyleAlignment = DurationStyle.HorizontalAlignment;
-            var percentageCompleteAlignment = PercentageCompleteStyle.HorizontalAlignment;
-            var varianceAlignment = VarianceStyle.TextStyle.HorizontalAlignment;
 
             base.PartialApplyStyle(style, options);
 
@@ -209,6 +210,7 @@ namespace LORBEREL.Common.Dom.Styles
                 DateStyle.HorizontalAlignment = dateStyleAlignment;
                 DurationStyle.HorizontalAlignment = durationStyleAlignment;
                 PercentageCompleteStyle.HorizontalAlignment = percentageCompleteAlignment;
+                VarianceStyle.TextStyle.HorizontalAlignment = varianceAlignment;
             }
 
             if (options.HasFlag(PreserveFormattingOnApplyStyleOptions.KeepItemsVisibility))
