@@ -1,8 +1,8 @@
 /*
  * Wraps the TextStyle used for variance text on tasks and milestones, and implements each Style
- * apply operation by delegating to that TextStyle. ApplyStyle first takes over the source's
- * TextStyle reference and then applies font and color. After a full apply, both instances
- * therefore share one TextStyle object, and later edits made through either one show up in both.
+ * apply operation by delegating to that TextStyle. ApplyStyle copies the source's non font or
+ * color values and then its font and color into this instance's own TextStyle, so each instance
+ * keeps its own TextStyle object.
  */
 using LORBEREL.Common.Dom.Styles;
 using System;
@@ -45,7 +45,7 @@ namespace LORBEREL.Common.Dom.Styles
         {
             // Direct cast: a style that is not a VarianceStyle throws InvalidCastException.
             var varianceStyle = (VarianceStyle)style;
-            this.TextStyle = varianceStyle.TextStyle;
+            this.TextStyle.ApplyNonFontOrColorStyle (varianceStyle.TextStyle);
         }
 
         /// <summary>
