@@ -81,9 +81,13 @@ namespace LORBEREL.Common.Tests
                 Style = new DependencyStyle { EndArrowheadLineStyle = new ArrowheadLineStyle() }
             });
             task.Style.ShapeStyle.Background = new SolidColorBrush(new Color { A = 255, R = 0, G = 114, B = 188 });
+            task.Style.DateFormat.DateIsVisible = true;
+            task.Style.DateFormat.HourDigits = HourDigitsType.H;
 
             var copy = Serialization.DeserializeJson<TimelineDocument>(Serialization.SerializeAsJson(document));
             Assert.True(TimelineDocument.Equivalency.AreEquivalent(document, copy));
+            Assert.True(copy.Tasks[0].Style.DateFormat.DateIsVisible);
+            Assert.Equal(HourDigitsType.H, copy.Tasks[0].Style.DateFormat.HourDigits);
             Assert.Equal(task.Style.ShapeStyle.Background, copy.Tasks[0].Style.ShapeStyle.Background);
             Assert.Same(copy.Tasks[0], copy.Dependencies.Dependencies[0].From);
 
@@ -92,6 +96,9 @@ namespace LORBEREL.Common.Tests
             copy = Serialization.DeserializeJson<TimelineDocument>(Serialization.SerializeAsJson(document));
             copy.Dependencies.Dependencies[0].Lag.Value = 3;
             Assert.False(TimelineDocument.Equivalency.AreEquivalent(document, copy));
+            copy = Serialization.DeserializeJson<TimelineDocument>(Serialization.SerializeAsJson(document));
+            copy.Milestones[0].Id = Guid.NewGuid();
+            Assert.False(TimelineDocument.Equivalency.AreEquivalent(document.Milestones, copy.Milestones));
         }
 
         [Fact]

@@ -767,7 +767,7 @@ namespace LORBEREL.Common.Dom
                 Milestones
                     .Where(a => a.IsImported)
                     .Select(a => MilestoneToImportMilestoneDto(a, unEncodeNote))
-                    .Union(GetImportMilestoneDtoFromSwimlaneAttachedMilestones()).ToList();
+                    .Union(GetImportMilestoneDtoFromSwimlaneAttachedMilestones(unEncodeNote)).ToList();
 
             var swimlaneMilestone =
                 SwimlanesV2.SelectMany(swimlane => swimlane.Activities, (swimlane, activity) => new { swimlane, activity })
@@ -781,7 +781,7 @@ namespace LORBEREL.Common.Dom
             return result;
         }
 
-        private List<ImportMilestoneDto> GetImportMilestoneDtoFromSwimlaneAttachedMilestones()
+        private List<ImportMilestoneDto> GetImportMilestoneDtoFromSwimlaneAttachedMilestones(bool unEncodeNote)
         {
             var result =
                                 SwimlanesV2.SelectMany(swimlane => swimlane.Activities, (swimlane, activity) => new { swimlane, activity })
@@ -790,7 +790,7 @@ namespace LORBEREL.Common.Dom
                     .SelectMany(a => a.task.AttachedMilestones, (a, mot) => new { a.swimlane, a.activity, a.row, a.task, mot })
                     .Where(a => a.mot.IsImported)
                     .Select(a => new { a.mot, swimlaneHeader = a.swimlane.HeaderText, activityHeader = a.activity.HeaderText })
-                    .Select(a => MilestoneToImportMilestoneDto(a.mot, true, a.swimlaneHeader, a.activityHeader));
+                    .Select(a => MilestoneToImportMilestoneDto(a.mot, unEncodeNote, a.swimlaneHeader, a.activityHeader));
 
             return result.ToList();
         }
@@ -1255,7 +1255,12 @@ namespace LORBEREL.Common.Dom
                 var joined = left.Join(right,
                                        l => l.Id,
                                        r => r.Id,
-                                       (l, r) => new { Left = l, Right = r });
+                                       (l, r) => new { Left = l, Right = r }).ToList();
+
+                if (joined.Count != left.Count)
+                {
+                    return false; // Unmatched items: not equal.
+                }
 
                 foreach (var pair in joined)
                 {
@@ -1288,7 +1293,12 @@ namespace LORBEREL.Common.Dom
                 var joined = left.Join(right,
                                        l => l.Id,
                                        r => r.Id,
-                                       (l, r) => new { Left = l, Right = r });
+                                       (l, r) => new { Left = l, Right = r }).ToList();
+
+                if (joined.Count != left.Count)
+                {
+                    return false; // Unmatched items: not equal.
+                }
 
                 foreach (var pair in joined)
                 {
@@ -1321,7 +1331,12 @@ namespace LORBEREL.Common.Dom
                 var joined = left.Join(right,
                                        l => l.Id,
                                        r => r.Id,
-                                       (l, r) => new { Left = l, Right = r });
+                                       (l, r) => new { Left = l, Right = r }).ToList();
+
+                if (joined.Count != left.Count)
+                {
+                    return false; // Unmatched items: not equal.
+                }
 
                 foreach (var pair in joined)
                 {
@@ -1354,7 +1369,12 @@ namespace LORBEREL.Common.Dom
                 var joined = left.Join(right,
                                        l => l.Id,
                                        r => r.Id,
-                                       (l, r) => new { Left = l, Right = r });
+                                       (l, r) => new { Left = l, Right = r }).ToList();
+
+                if (joined.Count != left.Count)
+                {
+                    return false; // Unmatched items: not equal.
+                }
 
                 foreach (var pair in joined)
                 {
@@ -1387,7 +1407,12 @@ namespace LORBEREL.Common.Dom
                 var joined = left.Join(right,
                                        l => l.Id,
                                        r => r.Id,
-                                       (l, r) => new { Left = l, Right = r });
+                                       (l, r) => new { Left = l, Right = r }).ToList();
+
+                if (joined.Count != left.Count)
+                {
+                    return false; // Unmatched items: not equal.
+                }
 
                 foreach (var pair in joined)
                 {
@@ -1420,7 +1445,12 @@ namespace LORBEREL.Common.Dom
                 var joined = left.Join(right,
                                        l => l.Id,
                                        r => r.Id,
-                                       (l, r) => new { Left = l, Right = r });
+                                       (l, r) => new { Left = l, Right = r }).ToList();
+
+                if (joined.Count != left.Count)
+                {
+                    return false; // Unmatched items: not equal.
+                }
 
                 foreach (var pair in joined)
                 {
@@ -1562,7 +1592,12 @@ namespace LORBEREL.Common.Dom
                 var joined = left.Join(right,
                                        l => l.Id,
                                        r => r.Id,
-                                       (l, r) => new { Left = l, Right = r });
+                                       (l, r) => new { Left = l, Right = r }).ToList();
+
+                if (joined.Count != left.Count)
+                {
+                    return false; // Unmatched items: not equal.
+                }
 
                 foreach (var pair in joined)
                 {
