@@ -12,7 +12,7 @@ namespace LORBEREL.Common
         public static string GetDurationInfoTooltipBasedOnWorkingDays(WorkingDays weekWorkingDays)
         {
             string generatedTooltip = TheFirstPartOfTheTooltip;
-            if ((weekWorkingDays & WorkingDays.Standard) == WorkingDays.Standard)
+            if (weekWorkingDays == WorkingDays.Standard)
             {
                 generatedTooltip = string.Format("{0} {1} - {2}, {3}",generatedTooltip, 
                                                  WorkingDays.Monday, WorkingDays.Friday,TheLastPartOfTheTooltip);
@@ -51,6 +51,8 @@ namespace LORBEREL.Common
                     case WorkingDays.None:
                         continue;
                     case WorkingDays.Standard:
+                        continue;
+                    case WorkingDays.All:
                         continue;
                 }
                 if (weekWorkingDays.HasFlag(value))
