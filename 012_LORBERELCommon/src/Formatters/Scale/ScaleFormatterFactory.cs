@@ -76,7 +76,7 @@ namespace LORBEREL.Common.Formatters.Scale
                 
                 return scaleInFormatter;
             }
-            throw new ArgumentException("scaleInterval", "No scale formatter registered for this scaleInterval type");
+            throw new ArgumentException("No scale formatter registered for this scaleInterval type", "scaleInterval");
         }
 
         /// <summary>
