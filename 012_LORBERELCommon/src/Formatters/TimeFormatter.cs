@@ -17,7 +17,9 @@ namespace LORBEREL.Common.Formatters
 		private const string _ApHours_1digit = "h:mm t";
 		private const string _ApHours_2digit = "hh:mm t";
 
+		[ThreadStatic]
 		private static CultureInfo _ciUp;
+		[ThreadStatic]
 		private static CultureInfo _ciLow;
 
 
