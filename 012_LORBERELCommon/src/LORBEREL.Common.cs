@@ -131,6 +131,9 @@ namespace LORBEREL.Common
                 case Dom.TimebandShapes.RoundedCornerRectangleTimeband:
                     return VisualShapeType.RoundedCornerRectangleTimeband;
 
+                case Dom.TimebandShapes.RectangleTimebandPhases:
+                    return VisualShapeType.RectangleTimebandPhases;
+
                 default:
                     throw new ArgumentOutOfRangeException("Timeband Shape");
             }
