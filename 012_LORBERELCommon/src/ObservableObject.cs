@@ -176,9 +176,9 @@ namespace LORBEREL.Common
 				var previousValue = oldValue;
 				oldValue = newValue;
 
-				OnPropertyChanged(propertyexExpression, previousValue, newValue);
-
 				IsChanged = true;
+
+				OnPropertyChanged(propertyexExpression, previousValue, newValue);
 				return true;
 			}
 			return false;
@@ -188,7 +188,7 @@ namespace LORBEREL.Common
 
         private void HandleChildPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            IsChanged = false;
+            IsChanged = true;
         }
 
     }
