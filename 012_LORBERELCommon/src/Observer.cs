@@ -107,7 +107,12 @@ namespace LORBEREL.Common
                 {
                     //All action subscriptions must be removed.
                     //WPF does not provide ability to remove all subscriptions at once.
-                    PropertyChangedEventManager.RemoveListener(_observable, this, string.Empty);
+                    foreach (string propertyName in _registeredActions.Keys)
+                    {
+                        PropertyChangedEventManager.RemoveListener(_observable, this, propertyName);
+                    }
+
+                    _registeredActions.Clear();
                 }
             }
 
