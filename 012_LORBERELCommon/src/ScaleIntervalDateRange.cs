@@ -189,7 +189,7 @@ namespace LORBEREL.Common
         private DateTime GetLastDayOfIsoWeekWith(DateTime date)
         {
             var daysFromStartDay = (int) date.DayOfWeek; 
-            return date.AddDays(6 - daysFromStartDay);
+            return daysFromStartDay == 0 ? date : date.AddDays(7 - daysFromStartDay);
         }
     }
 }
