@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text;
 using LORBEREL.Common.ShapesGeometry.Model;
 
@@ -39,7 +40,7 @@ namespace LORBEREL.Common.ShapesGeometry.Serialization
             }
 
             if (pathShape.RotationDeg != 0)
-                return string.Format(PathWrapperRotated, _pathData, maskId, pathShape.RotationDeg, pathShape.Width / 2, pathShape.Height / 2);
+                return string.Format(CultureInfo.InvariantCulture, PathWrapperRotated, _pathData, maskId, pathShape.RotationDeg, pathShape.Width / 2, pathShape.Height / 2);
 
             return string.Format(PathWrapper, _pathData, maskId);
         }
@@ -49,10 +50,10 @@ namespace LORBEREL.Common.ShapesGeometry.Serialization
             switch (command.Command)
             {
                 case PathCommands.MoveTo:
-                    _pathData.AppendFormat(PathMoveToFormat, Math.Round(command.Point.X, 2), Math.Round(command.Point.Y, 2));
+                    _pathData.AppendFormat(CultureInfo.InvariantCulture, PathMoveToFormat, Math.Round(command.Point.X, 2), Math.Round(command.Point.Y, 2));
                     break;
                 case PathCommands.LineTo:
-                    _pathData.AppendFormat(PathLineToFormat, Math.Round(command.Point.X, 2), Math.Round(command.Point.Y, 2));
+                    _pathData.AppendFormat(CultureInfo.InvariantCulture, PathLineToFormat, Math.Round(command.Point.X, 2), Math.Round(command.Point.Y, 2));
                     break;
 
                 case PathCommands.QuadricCurveTo:
@@ -60,6 +61,7 @@ namespace LORBEREL.Common.ShapesGeometry.Serialization
                     var q = (QuadricPoint) command.Point;
                     // ReSharper disable PossibleNullReferenceException
                     _pathData.AppendFormat(
+                        CultureInfo.InvariantCulture,
                         PathQuardricCurveFormat,
                         Math.Round(q.ControlPoint.X, 2),
                         Math.Round(q.ControlPoint.Y, 2),
@@ -73,6 +75,7 @@ namespace LORBEREL.Common.ShapesGeometry.Serialization
                     var c = (CubicCurvePoint) command.Point;
                     // ReSharper disable PossibleNullReferenceException
                     _pathData.AppendFormat(
+                        CultureInfo.InvariantCulture,
                         PathCurveFormat,
                         Math.Round(c.ControlPoint1.X, 2),
                         Math.Round(c.ControlPoint1.Y, 2),
