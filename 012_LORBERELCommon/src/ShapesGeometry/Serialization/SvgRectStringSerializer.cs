@@ -1,3 +1,4 @@
+using System.Globalization;
 using LORBEREL.Common.ShapesGeometry.Model;
 
 namespace LORBEREL.Common.ShapesGeometry.Serialization
@@ -11,10 +12,10 @@ namespace LORBEREL.Common.ShapesGeometry.Serialization
         {
             if (command.RadiusX > 0 || command.RadiusY > 0)
             {
-                return string.Format(RectRoundedFormat, command.Width, command.Height, command.RadiusX, command.RadiusY, maskId);
+                return string.Format(CultureInfo.InvariantCulture, RectRoundedFormat, command.Width, command.Height, command.RadiusX, command.RadiusY, maskId);
             }
 
-            return string.Format(RectFormat, command.Width, command.Height, maskId);
+            return string.Format(CultureInfo.InvariantCulture, RectFormat, command.Width, command.Height, maskId);
         }
     }
 }
