@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text;
 using LORBEREL.Common.ShapesGeometry.Model;
 
@@ -26,8 +27,8 @@ namespace LORBEREL.Common.ShapesGeometry.Serialization
             var data = GetDataAsPath(shape as PathGeometryBase, has3DEffect ? maskId : string.Empty);
             if (string.IsNullOrEmpty(data))
                 data = GetDataAsRect(shape as RectangleGeometry, has3DEffect ? maskId : string.Empty);
-            string mask = string.Format(SvgMask, maskId, shape.Width, shape.Height);
-            return _builder.AppendFormat(SvgWrapper, shape.Width, shape.Height, mask, data).ToString();
+            string mask = string.Format(CultureInfo.InvariantCulture, SvgMask, maskId, shape.Width, shape.Height);
+            return _builder.AppendFormat(CultureInfo.InvariantCulture, SvgWrapper, shape.Width, shape.Height, mask, data).ToString();
         }
 
         private string GetDataAsPath(PathGeometryBase path, string maskId)
