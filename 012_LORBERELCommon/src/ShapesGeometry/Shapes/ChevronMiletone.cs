@@ -12,7 +12,7 @@ namespace LORBEREL.Common.ShapesGeometry.Shapes
                 var lineTo2 = new PathCommand() { Command = PathCommands.LineTo, Point = new Point(width, height / 2) };
                 var lineTo3 = new PathCommand() { Command = PathCommands.LineTo, Point = new Point(width * 70 / 100, height ) };
                 var lineTo4 = new PathCommand() { Command = PathCommands.LineTo, Point = new Point(0, height) };
-                var lineTo5 = new PathCommand() { Command = PathCommands.LineTo, Point = new Point(height * 30 / 100, height / 2) };
+                var lineTo5 = new PathCommand() { Command = PathCommands.LineTo, Point = new Point(width * 30 / 100, height / 2) };
                 var lineTo6 = new PathCommand() { Command = PathCommands.LineTo, Point = new Point(0, 0) };
 
                 Commands.Add(lineTo1);
