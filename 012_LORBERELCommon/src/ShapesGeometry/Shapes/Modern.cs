@@ -24,7 +24,7 @@ namespace LORBEREL.Common.ShapesGeometry.Shapes
             var lineTo6 = new PathCommand() { Command = PathCommands.LineTo, Point = new Point(0, height - cutSide) };
             var lineTo7 = new PathCommand() { Command = PathCommands.LineTo, Point = new Point(0, height - cutSide) };
             var lineTo8 = new PathCommand() { Command = PathCommands.LineTo, Point = new Point(cutEdge, 0) };
-            var lineTo9 = new PathCommand() { Command = PathCommands.LineTo, Point = new Point(0, height - cutEdge) };
+            var lineTo9 = new PathCommand() { Command = PathCommands.LineTo, Point = new Point(0, cutEdge) };
 
             Commands.Add(lineTo1);
             Commands.Add(lineTo2);
