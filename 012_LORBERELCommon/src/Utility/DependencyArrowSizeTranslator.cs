@@ -18,7 +18,7 @@ namespace LORBEREL.Common.Utility
          new Tuple<string, int, DependencyLineEndDecorationWidth, DependencyLineEndDecorationLength, Geometry, int, int>("Size 6",5,DependencyLineEndDecorationWidth.Medium,DependencyLineEndDecorationLength.Big, Geometry.Parse("M0,0L20,4.5 0,9 0,0z"),9,20),
          new Tuple<string, int, DependencyLineEndDecorationWidth, DependencyLineEndDecorationLength, Geometry, int, int>("Size 7",16,DependencyLineEndDecorationWidth.Big,DependencyLineEndDecorationLength.Small, Geometry.Parse("M0,0L9,6.5 0,13 0,0z"),13,9),
          new Tuple<string, int, DependencyLineEndDecorationWidth, DependencyLineEndDecorationLength, Geometry, int, int>("Size 8",12,DependencyLineEndDecorationWidth.Big, DependencyLineEndDecorationLength.Medium, Geometry.Parse("M0,0L13,6.5 0,13 0,0z"),13,13),
-         new Tuple<string, int, DependencyLineEndDecorationWidth, DependencyLineEndDecorationLength, Geometry, int, int>("Size 9",5,DependencyLineEndDecorationWidth.Big,DependencyLineEndDecorationLength.Big, Geometry.Parse("M0,0L20,7.5 0,15 0,0z"),13,20)
+         new Tuple<string, int, DependencyLineEndDecorationWidth, DependencyLineEndDecorationLength, Geometry, int, int>("Size 9",5,DependencyLineEndDecorationWidth.Big,DependencyLineEndDecorationLength.Big, Geometry.Parse("M0,0L20,6.5 0,13 0,0z"),13,20)
        };
 
         public static DependencyArrowModel GetSizeForWpf(DependencyLineEndDecorationWidth width, DependencyLineEndDecorationLength length)
