@@ -153,6 +153,20 @@ namespace LORBEREL.Common.Tests
                 stream.CopyTo(read);
                 Assert.Equal(data, read.ToArray());
             }
+
+            // A later stream on the same slide replaces the stored bytes.
+            var newer = data.Take(300).Reverse().ToArray();
+            using (var stream = new PptStream(tags))
+            {
+                stream.Write(newer, 0, newer.Length);
+                stream.Flush();
+            }
+            using (var stream = new PptStream(tags))
+            {
+                var read = new MemoryStream();
+                stream.CopyTo(read);
+                Assert.Equal(newer, read.ToArray());
+            }
         }
 
         [Fact]

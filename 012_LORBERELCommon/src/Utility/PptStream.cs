@@ -44,6 +44,11 @@ namespace LORBEREL.Common.Utility
       private bool _baseStreamInitialized;
 
       /// <summary>
+      /// Indicates whether this stream has written its tags yet; the first write replaces what the slide held.
+      /// </summary>
+      private bool _tagsWritten;
+
+      /// <summary>
       /// The list containing names of buffer tags.
       /// </summary>
       private List<string> _bufferTagNames;
@@ -199,14 +204,20 @@ namespace LORBEREL.Common.Utility
       /// <param name="content">The content to write.</param>
       private void WriteContentToTags(string content)
       {
+         if (!_tagsWritten)
+         {
+            _bufferTagNames.Clear();
+            _tagsWritten = true;
+         }
+
          if (content.Length <= MaxBufferTagLength)
          {
-            AddBufferTagToSlide(content, 0);
+            AddBufferTagToSlide(content, _bufferTagNames.Count);
             return;
          }
 
          IEnumerable<string> chunks = SplitIntoChunks(content, MaxBufferTagLength);
-         int index = 0;
+         int index = _bufferTagNames.Count;
 
          foreach (string chunk in chunks)
          {
