@@ -38,7 +38,7 @@ namespace LORBEREL.Drivers.PptComApi
                 case Visibility.Hidden:
                     return MsoTriState.msoFalse;
                 case Visibility.Collapsed:
-                    return MsoTriState.msoTriStateToggle;
+                    return MsoTriState.msoFalse;
             }
 
             throw new Exception("visibility is not defined");
@@ -116,9 +116,14 @@ namespace LORBEREL.Drivers.PptComApi
             var shapesCollection = slide.Shapes;
             var shapesCount = shapesCollection.Count;
             var shapesList = new List<Shape>(shapesCount);
+            var topLevelShapes = new List<Shape>(shapesCount);
             for (var shapeIndex = 1; shapeIndex <= shapesCount; shapeIndex++)
             {
-                var shape = shapesCollection[shapeIndex] as Shape;
+                topLevelShapes.Add(shapesCollection[shapeIndex] as Shape);
+            }
+
+            foreach (var shape in topLevelShapes)
+            {
                 if (shape.Type == MsoShapeType.msoGroup)
                 {
                     if (shape.GroupItems.Count > 0)

@@ -9,6 +9,9 @@ using Xunit;
 using static LORBEREL.Drivers.PptComApi.Tests.Visuals;
 using Shape = NetOffice.PowerPointApi.Shape;
 
+// The test classes render through static caches, so they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace LORBEREL.Drivers.PptComApi.Tests
 {
     public class RenderTests
@@ -139,6 +142,11 @@ namespace LORBEREL.Drivers.PptComApi.Tests
             Assert.Equal(3, slide.Shapes.Count);
             Assert.DoesNotContain(copy, slide.Shapes.Cast<Shape>());
             Assert.Equal(MsoTriState.msoFalse, Find(slide, TaskTitle).Locked);
+
+            // Rendered shapes that were grouped on the slide are found again, and so are the shapes after the group.
+            slide.Shapes.Range(new object[] { TaskShape, MilestoneShape }).Group();
+            Render(slide, Timeline(Task(), Milestone(), Title()));
+            Assert.Equal(new[] { TaskShape, MilestoneShape, TaskTitle }, slide.Shapes.Cast<Shape>().Select(shape => shape.Name).OrderBy(name => name == TaskTitle));
         }
 
         [Fact]
