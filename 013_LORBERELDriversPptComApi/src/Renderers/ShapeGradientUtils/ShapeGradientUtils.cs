@@ -15,7 +15,8 @@ namespace LORBEREL.Drivers.PptComApi.Renderers.ShapeGradientUtils
 
         public bool AreEqual()
         {
-            return _shapeList.All(shape => _shapeVisualList.Any(x => x.Equals(shape)));
+            return _shapeList.Count == _shapeVisualList.Count &&
+                   _shapeList.All(shape => _shapeVisualList.Any(x => x.Equals(shape)));
         }
 
         public void AddShapes(List<GradientStopPoint> items)
