@@ -221,7 +221,7 @@ namespace LORBEREL.Drivers.PptComApi.Renderers
             // Solid color
             if (shapeVisual.Background is SolidColorBrush)
             {
-                if (shapeData.BackgroundSettings.FillType == FillType.Solid)
+                if (shapeData.BackgroundSettings.FillType != FillType.Solid)
                 {
                     newFillColor.Solid();
                 }
