@@ -100,7 +100,7 @@ namespace LORBEREL.Drivers.PptComApi.Renderers
 
             if (textVisual.IsVertical)
             {
-                var diff = (textVisual.Size.Height / 2) + (textVisual.Size.Width / 2);
+                var diff = (textVisual.Size.Height / 2) - (textVisual.Size.Width / 2);
                 top -= (double)diff;
             }
 
