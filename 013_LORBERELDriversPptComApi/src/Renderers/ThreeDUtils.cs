@@ -137,7 +137,7 @@ namespace LORBEREL.Drivers.PptComApi.Renderers
 
             if (currentThreeD.ContourColor != expectedSettings.ContourColor)
             {
-                threeD.ContourColor.Use(contourColor => { contourColor.RGB = expectedSettings.ContourColor.ToArgb(); });
+                threeD.ContourColor.Use(contourColor => { contourColor.RGB = ColorTranslator.ToOle(expectedSettings.ContourColor); });
             }
         }
 
