@@ -536,6 +536,9 @@ namespace LORBEREL.Drivers.PptComApi
                     Set3DEffectToTimeband(shape, shapeType, color);
                     break;
                 case VisualShapeType.Line:
+                case VisualShapeType.Task:
+                case VisualShapeType.HalfTask:
+                case VisualShapeType.Traveler:
                 case VisualShapeType.UpphaseTask:
                 case VisualShapeType.UpphaseTaskDown:
                 case VisualShapeType.DoublePhaseTask:
@@ -629,7 +632,10 @@ namespace LORBEREL.Drivers.PptComApi
 
         private static void Set3DEffectToElapsedTime(Shape shape, VisualShapeType shapeType, Color color)
         {
-            Set3DEffectToEllapsedTimeThick(shape);
+            if (shapeType == VisualShapeType.ElapsedDurationThin)
+                Set3DEffectToEllapsedTimeThin(shape);
+            else
+                Set3DEffectToEllapsedTimeThick(shape);
         }
 
 
