@@ -181,7 +181,7 @@ namespace LORBEREL.Drivers.PptComApi
         {
             T currentValue = getter.Invoke(this);
             
-            if (currentValue.Equals(newValue))
+            if (Equals(currentValue, newValue))
                 return;
 
             setter.Invoke(Shape, newValue);
