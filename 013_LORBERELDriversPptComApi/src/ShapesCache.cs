@@ -628,6 +628,11 @@ namespace LORBEREL.Drivers.PptComApi
             }
 
 
+            if (currentRoute.Count != nodeCount)
+            {
+                return false;
+            }
+
             for (var i = 0; i < nodeCount; ++i)
             {
                 if (!currentRoute[i].X.SafeEquals(originalShapePoints[i].X, 4)
