@@ -54,7 +54,16 @@ namespace GalleNex.Diagnostics
             CancellationToken ct)
         {
             Append(r, log, $"--- Bind & callback test on {hostBracket} ---");
-            var port = GetFreePort(hostBracket == "[::1]");
+            int port;
+            try
+            {
+                port = GetFreePort(hostBracket == "[::1]");
+            }
+            catch (Exception ex)
+            {
+                Append(r, log, $"  BIND FAILED: {ex.GetType().Name}: {ex.Message}");
+                return 1;
+            }
             var prefix = $"http://{hostBracket}:{port}/";
 
             HttpListener listener = null;
@@ -139,7 +148,7 @@ namespace GalleNex.Diagnostics
                         catch (Exception ex)
                         {
                             Append(r, log, $"  Browser launch failed: {ex.GetType().Name}: {ex.Message}");
-                            return 1;
+                            return 2;
                         }
 
                         listenerTask = browserListener.GetContextAsync();
@@ -148,7 +157,7 @@ namespace GalleNex.Diagnostics
                         if (done == timeout)
                         {
                             Append(r, log, "  BROWSER CALLBACK NOT RECEIVED within 30s — this is the failure mode that breaks MSAL sign-in");
-                            return 1;
+                            return 2;
                         }
                         var ctx = listenerTask.Result;
                         Append(r, log, $"  Browser callback RECEIVED from {ctx.Request.RemoteEndPoint}");
