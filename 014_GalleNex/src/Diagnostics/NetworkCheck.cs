@@ -71,7 +71,15 @@ namespace GalleNex.Diagnostics
                         using (var ssl = new SslStream(tcp.GetStream(), leaveInnerStreamOpen: false,
                             userCertificateValidationCallback: (s, c, ch, e) => true))
                         {
-                            await ssl.AuthenticateAsClientAsync(host).ConfigureAwait(false);
+                            var authTask = ssl.AuthenticateAsClientAsync(host);
+                            var tlsTimeout = Task.Delay(TimeSpan.FromSeconds(10), ct);
+                            if (await Task.WhenAny(authTask, tlsTimeout).ConfigureAwait(false) == tlsTimeout)
+                            {
+                                Append(r, log, "  TLS handshake: TIMEOUT after 10s");
+                                failures++;
+                                continue;
+                            }
+                            await authTask.ConfigureAwait(false);
                             var cert = ssl.RemoteCertificate as X509Certificate2;
                             if (cert != null)
                             {
