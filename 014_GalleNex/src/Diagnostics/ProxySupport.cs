@@ -187,7 +187,7 @@ namespace GalleNex.Diagnostics
                             var pu = proxy.GetProxy(u);
                             var bypassed = proxy.IsBypassed(u);
                             sb.AppendLine($"  {t}");
-                            sb.AppendLine($"    via:     {(pu == null || pu.ToString() == t ? "DIRECT" : pu.ToString())}");
+                            sb.AppendLine($"    via:     {(pu == null || pu.ToString() == u.ToString() ? "DIRECT" : pu.ToString())}");
                             sb.AppendLine($"    bypass:  {bypassed}");
                         }
                         catch (Exception ex)
