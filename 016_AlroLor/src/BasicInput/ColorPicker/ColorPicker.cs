@@ -176,6 +176,7 @@ namespace AlroLor.BasicInput.ColorPicker
 
             _themeEditorWizardSettingsAggregator = _themeEditorWizardService?.GeThemeEditorWizardSettingsAggregator();
 
+            Loaded -= ColorPicker_Loaded;
             Loaded += ColorPicker_Loaded;
 
             InitializeButtons();
@@ -525,6 +526,14 @@ namespace AlroLor.BasicInput.ColorPicker
                 newColor = colorPicker.CustomColor;
             }
 
+            if (colorPicker._selectedHexColorTextbox is null)
+            {
+                colorPicker.CustomColor = newColor;
+                colorPicker.SelectedColor = newColor;
+                colorPicker.SelectedColorCommand?.Execute((object)colorPicker.SelectedColor);
+                return;
+            }
+
             var uesRLogic = !Equals(e.OldValue, string.Empty);
 
             // Update the CustomColor property
@@ -759,6 +768,8 @@ namespace AlroLor.BasicInput.ColorPicker
             SetDefaultColors();
             GetSelectedColor();
             SubscribeSelectionChangedEvents();
+            _popup.PreviewMouseMove -= Popup_PreviewMouseMove;
+            _popup.PreviewMouseMove += Popup_PreviewMouseMove;
         }
 
         private void Popup_Closed(object sender, EventArgs e)
@@ -1106,11 +1117,12 @@ namespace AlroLor.BasicInput.ColorPicker
                 ClearSelectionsInOtherListViewsExcept(listView);
 
             double valX = CalculatePositionFromColor(color);
+            double valY = Math.Min(color.R, Math.Min(color.G, color.B)) / 255.0;
 
             double borderWidth = _hueBorder.ActualWidth - _partEllipse.Width;
             double borderHeight = _hueBorder.ActualHeight - _partEllipse.Height;
             double circleX = valX * borderWidth;
-            double circleY = valX * borderHeight;
+            double circleY = valY * borderHeight;
 
             Canvas.SetLeft(_partEllipse, circleX);
             Canvas.SetTop(_partEllipse, circleY);
@@ -1207,6 +1219,11 @@ namespace AlroLor.BasicInput.ColorPicker
         private Color UpdateColorLightness(System.Windows.Controls.Primitives.RangeBase slider)
         {
             var value = slider.Value / 100;
+
+            if (value > 0.5)
+                return AdjustBrightness(CustomColor, (value - 0.5) * 2);
+
+            value *= 2;
 
             return Color.FromArgb(CustomColor.A, (byte) (CustomColor.R * value), (byte) (CustomColor.G * value),
                 (byte) (CustomColor.B * value));
