@@ -115,12 +115,17 @@ namespace AlroLor.BasicInput.Dropdown
             base.OnApplyTemplate();
             // The list is built from the UseAuto and interval values present when the template is
             // applied. Later changes to those properties do not rebuild it.
-            GenerateItemsList();
+            if (Items.Count == 0)
+            {
+                GenerateItemsList();
+            }
 
             // Register PreviewKeyUp event
+            this.PreviewKeyUp -= AutoNumericComboBox_PreviewKeyUp;
             this.PreviewKeyUp += AutoNumericComboBox_PreviewKeyUp;
 
             // Register event for selection change
+            this.SelectionChanged -= ComboBoxStylePane_SelectionChanged;
             this.SelectionChanged += ComboBoxStylePane_SelectionChanged;
 
             // Set ToolTip with min, max, auto value
@@ -177,6 +182,12 @@ namespace AlroLor.BasicInput.Dropdown
         // Handles the selection of "Auto" option
         private void HandleAutoInputSelection()
         {
+            if (!UseAuto)
+            {
+                RevertToLastValidSelection();
+                return;
+            }
+
             // Index 0 is always the "Auto" option
             SelectedIndex = 0;
             _lastValidSelection = "Auto";
