@@ -226,7 +226,9 @@ namespace AlroLor.BasicInput.Dropdown
         {
             base.OnApplyTemplate();
 
+            this.SelectionChanged -= ComboBoxStylePane_SelectionChanged;
             this.SelectionChanged += ComboBoxStylePane_SelectionChanged;
+            DropDownOpened -= Dropdown_DropDownOpened;
             DropDownOpened += Dropdown_DropDownOpened;
 
             // If the toggle button is missing or of another type, its handlers are never attached,
@@ -363,8 +365,9 @@ namespace AlroLor.BasicInput.Dropdown
             {
                 PopupHeight = MeasurePopupContent();
             }
-            // The close storyboard needs only the popup and the storyboard to have been found.
-            if (_popup != null && _popupCloseStoryboard != null)
+            // The close storyboard starts only when UseAnimation is on and both the popup and the
+            // storyboard were found.
+            if (_popup != null && _popupCloseStoryboard != null && UseAnimation)
             {
                 _popup.BeginStoryboard(_popupCloseStoryboard);
             }
