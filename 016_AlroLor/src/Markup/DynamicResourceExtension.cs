@@ -58,6 +58,11 @@ namespace AlroLor.Markup
 
             public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
             {
+                if (!(values[0] is ThemeResource))
+                {
+                    return DependencyProperty.UnsetValue;
+                }
+
                 Converter.ThemeResource = (ThemeResource)values[0];
                 return Converter.Convert(null, targetType, parameter, culture);
             }
