@@ -90,6 +90,7 @@ namespace AlroLor.Misc.ShadowedContent
                 return;
             }
 
+            window.Loaded -= ParentWindow_Loaded;
             window.Loaded += ParentWindow_Loaded;
         }
 
@@ -115,7 +116,7 @@ namespace AlroLor.Misc.ShadowedContent
                 var newMargin = System.Math.Max(0, workingAreaFitted.Height - element.ActualHeight) / 2;
                 Margin = new Thickness(newMargin);
                 BlurRadius = newMargin / 2;
-                window.Top = (workingAreaFitted.Height - element.ActualHeight - newMargin * 2) / 2;
+                window.Top = workingAreaFitted.Top + (workingAreaFitted.Height - element.ActualHeight - newMargin * 2) / 2;
                 window.Left += oldMarginLeft - newMargin;
             }
         }
