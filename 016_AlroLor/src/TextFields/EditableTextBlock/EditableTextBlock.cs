@@ -141,8 +141,9 @@ namespace AlroLor.TextFields.EditableTextBlock
 
 		private void OnWindowPreviewMouseDown(object sender, MouseButtonEventArgs e)
 		{
-			// Walks up the visual tree from the element under the mouse; if this control is an
-			// ancestor, the press is inside it and the edit continues.
+			// Walks up the visual tree (or the logical tree for content elements) from the element
+			// under the mouse; if this control is an ancestor, the press is inside it and the edit
+			// continues.
 			var dependencyObject = Mouse.DirectlyOver as DependencyObject;
 			while (dependencyObject != null)
 			{
@@ -150,7 +151,9 @@ namespace AlroLor.TextFields.EditableTextBlock
 				{
 					return;
 				}
-				dependencyObject = VisualTreeHelper.GetParent(dependencyObject);
+				dependencyObject = dependencyObject is Visual || dependencyObject is System.Windows.Media.Media3D.Visual3D
+					? VisualTreeHelper.GetParent(dependencyObject)
+					: LogicalTreeHelper.GetParent(dependencyObject);
 			}
 			ChangeToEditMode = false;
 			HideTextBox();
