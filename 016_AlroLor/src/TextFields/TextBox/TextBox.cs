@@ -194,6 +194,7 @@ namespace AlroLor.TextFields.TextBox
 
             // This is hooked here and not in the constructor, so restoring only works once a
             // template has been applied.
+            PreviewLostKeyboardFocus -= TextBox_PreviewLostKeyboardFocus;
             PreviewLostKeyboardFocus += TextBox_PreviewLostKeyboardFocus;
 
             // Whatever Text holds at this point, such as a value set in XAML, becomes the first
