@@ -52,7 +52,7 @@ namespace UI.Styles.CustomControls
                 // and true. Spans of 360 or more put the start and end points together, so nothing
                 // is drawn.
                 double counterclockwiseSpan = (((this.EndAngle - this.StartAngle) % 360) + 360) % 360;
-                bool isLargeArco = counterclockwiseSpan > 180;
+                bool isLargeArc = counterclockwiseSpan > 180;
 
                 var figure = new PathFigure { StartPoint = startingPoint, IsClosed = false };
                 figure.Segments.Add(
@@ -60,7 +60,7 @@ namespace UI.Styles.CustomControls
                         endingPoint,
                         new Size(this.Radius, this.Radius),
                         0,
-                        isLargeArco,
+                        isLargeArc,
                         SweepDirection.Counterclockwise,
                         isStroked: true));
 

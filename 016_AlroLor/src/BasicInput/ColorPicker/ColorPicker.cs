@@ -534,10 +534,10 @@ namespace AlroLor.BasicInput.ColorPicker
                 return;
             }
 
-            var uesRLogic = !Equals(e.OldValue, string.Empty);
+            var updateRecentColors = !Equals(e.OldValue, string.Empty);
 
             // Update the CustomColor property
-            colorPicker.UpdateCustomColor(newColor, false, uesRLogic);
+            colorPicker.UpdateCustomColor(newColor, false, updateRecentColors);
 
             if (colorPicker._selectedHexColorTextbox.IsKeyboardFocusWithin)
             {
