@@ -2,7 +2,6 @@ namespace LORBEREL.Common
 {
     /// <summary>
     /// Defines requested connection type at the end of the dependency. 
-    /// Bug 23519.
     /// </summary>
     public enum VisualDependencyConnectionKind
     {

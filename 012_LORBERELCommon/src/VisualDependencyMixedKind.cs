@@ -3,7 +3,6 @@ namespace LORBEREL.Common
     /// <summary>
     /// Used to decide how to draw dependency connector in a mixed mode.
     /// Associated will all possible dependency type configurations.
-    /// Bug 23519.
     /// </summary>
     public enum VisualDependencyMixedKind
     {

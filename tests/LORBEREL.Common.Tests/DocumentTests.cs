@@ -16,7 +16,7 @@ using Xunit;
 
 namespace LORBEREL.Common.Tests
 {
-    // Jobs 7-11: the timeline document, JSON, styles and mappings, slide tags, caches and import helpers.
+    // The timeline document, JSON, styles and mappings, slide tags, caches and import helpers.
     public class DocumentTests
     {
         private static TimelineDocument NewDocument(out Task task, out SwimlaneV2 swimlane)

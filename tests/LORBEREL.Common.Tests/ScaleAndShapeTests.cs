@@ -14,7 +14,7 @@ using Xunit;
 
 namespace LORBEREL.Common.Tests
 {
-    // Jobs 4-6: timescale, scale labels and date formatting, shape geometry.
+    // Timescale, scale labels and date formatting, shape geometry.
     public class ScaleAndShapeTests
     {
         private static readonly TimeConfiguration Time = TimeArithmeticTests.NineToFive;

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace LORBEREL.Common.Tests
 {
-    // Jobs 1-3: working time arithmetic, task durations, dependency lags.
+    // Working time arithmetic, task durations, dependency lags.
     public class TimeArithmeticTests
     {
         internal static readonly TimeConfiguration NineToFive = new TimeConfiguration { WorkDayStart = new TimeSpan(8, 0, 0), WorkDayEnd = new TimeSpan(17, 0, 0) };
