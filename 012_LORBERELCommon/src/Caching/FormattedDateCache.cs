@@ -3,7 +3,7 @@ using System.Globalization;
 
 namespace LORBEREL.Common.Caching
 {
-    internal class FormattedDateCache : Cache<(long dateTimeValue, int cultureInfoKey, string format, char separator), string>
+    internal class FormattedDateCache : Cache<(long dateTimeValue, string cultureInfoKey, string format, char separator), string>
     {
         public (bool entryExists, string value) TryGet(
             DateTime value,
@@ -28,13 +28,13 @@ namespace LORBEREL.Common.Caching
             this.AddOrUpdate(key, toCache);
         }
 
-        private (long dateTimeValue, int cultureInfoKey, string format, char separator) BuildKey(
+        private (long dateTimeValue, string cultureInfoKey, string format, char separator) BuildKey(
             DateTime value,
             CultureInfo cultureInfo,
             string format,
             char separator)
         {
-            return (value.Ticks, cultureInfo.Name.GetHashCode(), format, separator);
+            return (value.Ticks, cultureInfo.Name, format, separator);
         }
     }
 }

@@ -1,15 +1,11 @@
 using System;
-using System.Collections.Concurrent;
 using System.Globalization;
-using System.Threading;
 using LORBEREL.Common.Dom;
 
 namespace LORBEREL.Common.Caching
 {
-    internal class FormattedTimeCache : Cache<(long dateTimeValue, int cultureInfoKey, AmPmDesignatorType amPmDesignatorType, HourDigitsType hourDigitsType, bool trim00Digits), string>
+    internal class FormattedTimeCache : Cache<(long dateTimeValue, string cultureInfoKey, AmPmDesignatorType amPmDesignatorType, HourDigitsType hourDigitsType, bool trim00Digits), string>
     {
-        private static readonly ConcurrentDictionary<string, int> CultureKeys = new ConcurrentDictionary<string, int>();
-        private static int nextCultureKey;
         public (bool entryExists, string value) TryGet(
             DateTime value,
             CultureInfo cultureInfo,
@@ -35,14 +31,14 @@ namespace LORBEREL.Common.Caching
             this.AddOrUpdate(key, toCache);
         }
 
-        private (long dateTimeValue, int cultureInfoKey, AmPmDesignatorType amPmDesignatorType, HourDigitsType hourDigitsType, bool trim00Digits) BuildKey(
+        private (long dateTimeValue, string cultureInfoKey, AmPmDesignatorType amPmDesignatorType, HourDigitsType hourDigitsType, bool trim00Digits) BuildKey(
             DateTime value,
             CultureInfo cultureInfo,
             AmPmDesignatorType amPmDesignatorType,
             HourDigitsType hourDigitsType,
             bool trim00Digits)
         {
-            return (value.Ticks, CultureKeys.GetOrAdd(cultureInfo.Name, _ => Interlocked.Increment(ref nextCultureKey)), amPmDesignatorType, hourDigitsType, trim00Digits);
+            return (value.Ticks, cultureInfo.Name, amPmDesignatorType, hourDigitsType, trim00Digits);
         }
     }
 }

@@ -50,7 +50,7 @@ namespace LORBEREL.Common.Formatters.Scale
 
         private static FormattedTimeCache _formattedTimeCache = new FormattedTimeCache
         {
-            EvictionPolicy = new Cache<(long, int, AmPmDesignatorType, HourDigitsType, bool), string>.EvictionPolicyData { MaxItems = 20000 }
+            EvictionPolicy = new Cache<(long, string, AmPmDesignatorType, HourDigitsType, bool), string>.EvictionPolicyData { MaxItems = 20000 }
         }; 
         /// <summary>
         /// The cache key combines the value with the culture, designator type, hour digits and trim
@@ -84,7 +84,7 @@ namespace LORBEREL.Common.Formatters.Scale
 
         private static FormattedDateCache _formattedDateCache = new FormattedDateCache
         {
-            EvictionPolicy = new Cache<(long, int, string, char), string>.EvictionPolicyData { MaxItems = 20000 }
+            EvictionPolicy = new Cache<(long, string, string, char), string>.EvictionPolicyData { MaxItems = 20000 }
         };
 
         /// <summary>
