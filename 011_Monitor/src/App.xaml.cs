@@ -74,11 +74,15 @@ namespace Monitor
             }
         }
 
+        private readonly bool _isAlreadyRunning;
+
         public App()
         {
             // A second launch finds the event already created by the first and asks the
-            // application to shut down.
-            if(SingleInstanceApp.IsAlreadyRunning())
+            // application to shut down. The shutdown is only queued, so OnStartup still runs and
+            // returns at once.
+            _isAlreadyRunning = SingleInstanceApp.IsAlreadyRunning();
+            if(_isAlreadyRunning)
             {
                 this.Shutdown();
             }
@@ -87,6 +91,10 @@ namespace Monitor
         protected override void OnStartup(StartupEventArgs e)
         {
             base.OnStartup(e);
+            if (_isAlreadyRunning)
+            {
+                return;
+            }
             MelneRia.Utils.ConfigureLoggerFileFullPath("Monitor.log", false);
             Logger.Info("Starting ZENMERIO application...");
             // The OR adds TLS 1.1, 1.2 and 1.3 to whatever protocols were already enabled instead

@@ -122,6 +122,16 @@ namespace LORBEREL.Common.Tests
             var taskStyle = provider.GetClassicTaskStyle();
             Assert.NotSame(style.DefaultTaskStyle, taskStyle);
             Assert.True(TimelineDocument.Equivalency.AreEquivalent(style.DefaultTaskStyle, taskStyle));
+
+            // A value set equal to the parent's keeps following the parent; applying only colours
+            // and fonts leaves a dependency's arrowhead as it is.
+            var parent = new LineStyle { LineWeight = 1 };
+            var child = new LineStyle(parent) { LineWeight = 1 };
+            parent.LineWeight = 2;
+            Assert.Equal(2, child.LineWeight);
+            var dependencyStyle = new DependencyStyle();
+            dependencyStyle.ApplyFontOrColorStyle(new DependencyStyle { EndArrowheadLineStyle = new ArrowheadLineStyle { Kind = DependencyLineEndDecorationKind.Arrow } });
+            Assert.Equal(DependencyLineEndDecorationKind.None, dependencyStyle.EndArrowheadLineStyle.Kind);
             Assert.IsType<StyleProviderBasedOnPosition>(StyleProviderFactory.Build(new StyleProviderData(style), StyleProviderStrategy.ByPosition));
 
             Assert.Equal(VisualShapeType.Diamond, MilestoneShapes.Diamond.AsMilestoneShapeType());

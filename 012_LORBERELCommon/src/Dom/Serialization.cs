@@ -13,7 +13,8 @@ namespace LORBEREL.Common.Dom
       {
         ContractResolver = new IgnoreDataMemberContractResolver(),
         PreserveReferencesHandling = PreserveReferencesHandling.Objects,
-        TypeNameHandling = TypeNameHandling.Auto
+        TypeNameHandling = TypeNameHandling.Auto,
+        SerializationBinder = new DomTypesBinder()
       };
     }
 

@@ -13,6 +13,7 @@ namespace LORBEREL.Common.Utility
                 ContractResolver = new IgnoreDataMemberContractResolver(),
                 PreserveReferencesHandling = PreserveReferencesHandling.Objects,
                 TypeNameHandling = TypeNameHandling.Auto,
+                SerializationBinder = new DomTypesBinder(),
                 Formatting = Formatting.Indented,
             };
         }

@@ -39,8 +39,8 @@ namespace LORBEREL.Common.Dom.Styles
         public double ElbowRadius { get; set; }
 
         /// <summary>
-        /// Runs both halves first and base.ApplyStyle last. The arrowhead copy happens in both
-        /// halves, and since it copies only three values, repeating it gives the same result.
+        /// Runs both halves first and base.ApplyStyle last. The arrowhead is copied in the
+        /// non-color half.
         /// </summary>
         public override void ApplyStyle(Style style)
         {
@@ -59,9 +59,8 @@ namespace LORBEREL.Common.Dom.Styles
             // Colors are copied into the existing LineStyle object, so this instance keeps its own
             // LineStyle, unlike the reference swap in CriticalPathStyle.
             this.LineStyle.ApplyFontOrColorStyle (dependencyStyle.LineStyle);
-            // The arrowhead has only non-color settings, so its full ApplyStyle is used in both
-            // halves.
-            this.EndArrowheadLineStyle.ApplyStyle (dependencyStyle.EndArrowheadLineStyle);
+            // The arrowhead has only non-color settings, so this half leaves it as it is.
+            this.EndArrowheadLineStyle.ApplyFontOrColorStyle (dependencyStyle.EndArrowheadLineStyle);
             base.ApplyFontOrColorStyle (style);
         }
 

@@ -185,8 +185,8 @@ namespace LORBEREL.Common.Dom.Styles
                                     if (_propertyBackingStore.ContainsKey(propertyName))
                                     {
                                         _propertyBackingStore.Remove(propertyName);
-                                        return true;
                                     }
+                                    return true;
                                 }
                                 finally
                                 {

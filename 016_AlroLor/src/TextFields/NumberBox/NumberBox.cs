@@ -435,7 +435,10 @@ namespace AlroLor.TextFields.NumberBox
                  _textBox.Text = _cachedValueBeforeDismiss;
             }
 
-            _dismissButtonCompact.Visibility = Visibility.Hidden;
+            if (_dismissButtonCompact != null)
+            {
+                _dismissButtonCompact.Visibility = Visibility.Hidden;
+            }
         }
 
         /// <summary>
@@ -577,7 +580,10 @@ namespace AlroLor.TextFields.NumberBox
 
         private void _textBox_GotKeyboardFocus(object sender, KeyboardFocusChangedEventArgs e)
         {
-            _dismissButtonCompact.Visibility = Visibility.Visible;
+            if (_dismissButtonCompact != null)
+            {
+                _dismissButtonCompact.Visibility = Visibility.Visible;
+            }
         }
 
         /// <summary>
@@ -884,9 +890,9 @@ namespace AlroLor.TextFields.NumberBox
                     const string pattern = @"^\d+\s?$";
                     return Regex.IsMatch(inputString, pattern);
                 }
-                // Unit is placed inside a character class, so any one or two characters from its
-                // letters are accepted. For example, with Unit "ms", "12 ms", "12 m" and "12" all
-                // pass. An empty Unit adds no class, since "[]" is not a valid pattern.
+                // Unit is placed, lowered like the input, inside a character class, so any one or
+                // two characters from its letters are accepted. For example, with Unit "ms",
+                // "12 ms", "12 m" and "12" all pass. An empty Unit adds no class, since "[]" is not a valid pattern.
                 var patternUnit = @"^\d+\s?" + UnitPattern() + "$";
                 return Regex.IsMatch(inputString, patternUnit);
             }
@@ -904,7 +910,7 @@ namespace AlroLor.TextFields.NumberBox
 
         private string UnitPattern()
         {
-            return string.IsNullOrEmpty(Unit) ? string.Empty : "[" + Unit + "]{0,2}";
+            return string.IsNullOrEmpty(Unit) ? string.Empty : "[" + Unit.ToLowerInvariant() + "]{0,2}";
         }
 
         /// <summary>
