@@ -17,7 +17,7 @@ namespace LORBEREL.Common.Utility
             foreach (var group in union.GroupBy(t => t.GroupName).Where(t => t.Key != null))
             {
                 var groupedItems = group.OrderBy(t => t.Index).ToList();
-                var item = groupedItems.OrderBy(t => t.Index).First();
+                var item = groupedItems.First();
                 int itemIndex = unitedLIst.FindIndex(t => t.Id == item.Id);
                 unitedLIst.RemoveAll(t => t.GroupName == group.Key);
                 unitedLIst.InsertRange(itemIndex, groupedItems);

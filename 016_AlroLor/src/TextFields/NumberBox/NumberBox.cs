@@ -892,7 +892,8 @@ namespace AlroLor.TextFields.NumberBox
                 }
                 // Unit is placed, lowered like the input, inside a character class, so any one or
                 // two characters from its letters are accepted. For example, with Unit "ms",
-                // "12 ms", "12 m" and "12" all pass. An empty Unit adds no class, since "[]" is not a valid pattern.
+                // "12 ms", "12 m" and "12" all pass. An empty Unit adds no class, since "[]" is not
+                // a valid pattern.
                 var patternUnit = @"^\d+\s?" + UnitPattern() + "$";
                 return Regex.IsMatch(inputString, patternUnit);
             }
